@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Player guidance.
+/// </summary>
+public class PlayerGuidance : MonoBehaviour
+{
+		private static PlayerGuidance instance;
+
+		private PlayerGuidance ()
+		{
+		}
+
+		public static PlayerGuidance Instance ()
+		{
+				lock (_lock) {
+						if (instance == null)
+								instance = new PlayerGuidance ();
+				}
+				return instance;
+		}
+
+		private static System.Object _lock = new System.Object ();
+
+}

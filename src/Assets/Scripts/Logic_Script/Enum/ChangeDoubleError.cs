@@ -1,0 +1,9 @@
+public enum ChangeDoubleError
+{
+    CoinNotEnough,
+    MagicNotEnough,
+    CoinMagicNotEnough,
+    IsSame,
+    Back,
+    None,
+}

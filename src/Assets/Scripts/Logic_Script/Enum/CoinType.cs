@@ -1,0 +1,6 @@
+public enum CoinType
+{
+
+    Coin,
+    MagicCoin,
+}

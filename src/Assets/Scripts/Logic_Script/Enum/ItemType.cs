@@ -1,0 +1,8 @@
+public enum ItemType
+{
+    Coin,
+    MagicCoin,
+    Tool,
+    Props,
+    None,
+}

@@ -1,0 +1,9 @@
+public enum ResourceType
+{
+    ItemSprite,
+    ChangeMode,
+    Sound,
+    Special,
+    Effect,
+    UI
+}

@@ -1,0 +1,4 @@
+public enum SlotItemType
+{
+    Wild, Scatter, Normal, Bonus 
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class BasketColliderDestroy : MonoBehaviour
+{
+    private GameObject _go;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag(ObjectName.MagicCoinTag) || other.CompareTag(ObjectName.CoinTag))
+        {
+            other.GetComponent<Gold>().waiteDestroy(1);
+        }  
+        if (other.CompareTag("Cake") || other.CompareTag("meteorolite") || other.CompareTag("Inhale") || other.CompareTag("Pebble"))
+        {
+            _go = other.gameObject;
+            Invoke("_waiteDestroy", 3f);
+        }
+    }
+    void OnTriggerExit(Collider other)
+    {
+        if (other.CompareTag(ObjectName.MagicCoinTag) || other.CompareTag(ObjectName.CoinTag))
+        {
+            other.GetComponent<Gold>().waiteDestroy(2);
+        }
+    }
+    void _waiteDestroy()
+    {
+        _go.transform.position -= Vector3.forward * 2f;
+    }
+}
