@@ -454,7 +454,7 @@ public class Canvas_BG : BaseUI
                 image_LevelUpReward.sprite = Resources.Load<Sprite>("UI/Item/Item_Sandwich");
             }
         }
-        else if (GameLogic.GetItemType(rewardType) == ItemType.Hamburger)
+        else if (GameLogic.GetItemType(rewardType) == ItemType.Coin)
         {
             image_LevelUpReward.sprite = Resources.Load<Sprite>("UI/Item/Item_Coin");
         }

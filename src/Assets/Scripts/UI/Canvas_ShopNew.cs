@@ -422,7 +422,7 @@ public class Canvas_ShopNew : BaseUI
         if (ShopTabState == (int)TShopTabState.eShopTab_MagicCoin)
         {
             TimeSpan span1 = DateTime.Now - (StaticData.MagicCoinShopItem1);
-            int nTime = -(int)Math.Floor(span1.TotalSeconds);
+            int nTime = timeCount - (int)Math.Floor(span1.TotalSeconds);
             if (nTime > 0)
             {
                 int hour = nTime / 60 / 60;
@@ -440,7 +440,7 @@ public class Canvas_ShopNew : BaseUI
                 button_BuyItem1.GetComponent<Button>().enabled = true;
             }
 
-            nTime = -(int)Math.Floor((DateTime.Now - (StaticData.MagicCoinShopItem2)).TotalSeconds);
+            nTime = timeCount - (int)Math.Floor((DateTime.Now - (StaticData.MagicCoinShopItem2)).TotalSeconds);
             if (nTime > 0)
             {
                 int hour = nTime / 60 / 60;

@@ -85,7 +85,7 @@ public class GoogleAnalyticsV4 : MonoBehaviour
         }
     }
 
-    public int GetShareValue(string key, int defaultvalue)
+    public int GetShareValue(string key, int defaultvalue = 0)
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");

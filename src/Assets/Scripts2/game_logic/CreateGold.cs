@@ -157,7 +157,7 @@ public class CreateGold : MonoBehaviour
             int value = StaticData.expendGoldQueue.Dequeue();
             switch (value)
             {
-                case 10:
+                case 100:
                     RandomCreateGold();
                     break;
                 case 150:

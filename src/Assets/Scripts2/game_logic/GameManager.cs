@@ -80,6 +80,8 @@ public class GameManager : MonoBehaviour
 
     void Update()
     {
+        saveTime -= Time.deltaTime;
+        if (saveTime <= 0) { saveTime = 60; SaveData.Instance.PlayerPrefsSavePos(); }
         if (StaticData.currentTotalCoins < 50)
         {
 
@@ -258,8 +260,8 @@ public class GameManager : MonoBehaviour
                         }
                     }
                 }
+                StaticData.isCanNext = true;
                 Canvas_Loading.Instance._Show_StartBtn();
-                StaticData.isCanCreateObject = true;
             }
         }
     }

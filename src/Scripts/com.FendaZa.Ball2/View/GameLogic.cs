@@ -848,7 +848,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 			tempList.Add(kvp.Value);
 		}
 		
-		int random = UnityEngine.Random.Range(0,totalValue + 1);
+		int random = UnityEngine.Random.Range(0,totalValue);
 		
 		for (int i = 0; i < tempList.Count; i++)
 		{
@@ -960,7 +960,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 			tempList.Add(kvp.Value);
 		}
 		
-		int random = UnityEngine.Random.Range(0,totalValue + 1);
+		int random = UnityEngine.Random.Range(0,totalValue);
 		
 		for (int i = 0; i < tempList.Count; i++)
 		{
