@@ -1,0 +1,28 @@
+// Runs the built player as its own process, with a save folder and typed commands, and reads what it prints and saves.
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+static class Player
+{
+    public const string Start = "wait 3\nclick Canvas_Loading/start_Btn\nwait 1\n";
+
+    public static string NewSave() => Directory.CreateTempSubdirectory("coinpusher").FullName;
+
+    public static string Run(string save, string commands, params string[] options)
+    {
+        var info = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+        info.ArgumentList.Add(Path.Combine(System.AppContext.BaseDirectory, "player.dll"));
+        foreach (string a in new[] { "--save", save }.Concat(options)) info.ArgumentList.Add(a);
+        using var p = Process.Start(info);
+        p.StandardInput.Write(commands);
+        p.StandardInput.Close();
+        string output = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        return output;
+    }
+
+    // A saved PlayerPrefs value, or null.
+    public static string Pref(string save, string key) => File.ReadAllLines(Path.Combine(save, "prefs.txt"))
+        .Select(l => l.Split('\t')).Where(p => p[0] == key).Select(p => p[2]).FirstOrDefault();
+}
