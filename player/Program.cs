@@ -152,6 +152,14 @@ static class Program
                 if (fingers >= 2)
                     Engine.Touches = Enumerable.Range(0, fingers).Select(i => new Touch { fingerId = i, position = new Vector2(float.Parse(arg), TapY), phase = TouchPhase.Began }).ToList();
                 break;
+            case "swipe":
+                if (w.Length < 3) goto default;
+                foreach (var (x, phase) in new[] { (w[1], TouchPhase.Began), (w[2], TouchPhase.Ended) })
+                {
+                    Engine.Touches = new List<Touch> { new Touch { position = new Vector2(float.Parse(x), TapY), phase = phase } };
+                    Engine.Step();
+                }
+                return;
             case "click":
                 var b = FindPath(arg);
                 var btn = b == null ? null : b.GetComponent<Button>();
@@ -161,7 +169,9 @@ static class Program
                 break;
             case "enter": case "exit": case "collide":
                 if (w.Length < 3) goto default;
-                GameObject o = Find(w[1], true), c = Find(w[2], true) ?? Find(w[2], false);
+                // physics reports only objects whose collider is enabled (BasketCollider disables a caught coin's)
+                GameObject o = All().FirstOrDefault(g => g.name == w[1] && g.activeInHierarchy && g.GetComponent<Collider>() is Collider k && k.enabled)
+                    ?? Find(w[1], true), c = Find(w[2], true) ?? Find(w[2], false);
                 if (o == null || c == null) { Console.WriteLine($"{w[0]}: {(o == null ? w[1] : w[2])} not found"); break; }
                 var oc = o.GetComponent<Collider>();
                 var cc = c.GetComponent<Collider>();
@@ -260,6 +270,10 @@ static class Program
         if (sr != null) sb.Append($" [{(sr.sprite != null ? sr.sprite.name : "")}]");
         var btn = go.GetComponent<Button>();
         if (btn != null) sb.Append(btn.enabled && btn.interactable ? " (button)" : " (button off)");
+        var anim = go.GetComponent<Animator>();
+        if (anim != null && Engine.TrueBools(anim).Any()) sb.Append(" {" + string.Join(",", Engine.TrueBools(anim)) + "}");
+        var s = go.transform.localScale;
+        if (go.GetComponent<Collider>() != null && (s.x != 1 || s.y != 1 || s.z != 1)) sb.Append($" scale={s.x},{s.y},{s.z}");
         return sb.ToString();
     }
 }

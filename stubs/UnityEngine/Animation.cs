@@ -1,12 +1,14 @@
 // Stand-in for UnityEngine's Animator (bool parameters), legacy Animation and AnimationState; nothing animates.
 // State is kept in immutable dictionaries so that a field-by-field clone never shares it.
+using System.Collections.Generic;
 using System.Collections.Immutable;
+using System.Linq;
 
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        ImmutableDictionary<string, bool> bools = ImmutableDictionary<string, bool>.Empty;
+        internal ImmutableDictionary<string, bool> bools = ImmutableDictionary<string, bool>.Empty;
         public void SetBool(string name, bool value) => bools = bools.SetItem(name, value);
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
     }
@@ -29,5 +31,14 @@ namespace UnityEngine
             get => owner.times.TryGetValue(name, out float t) ? t : 0;
             set => owner.times = owner.times.SetItem(name, value);
         }
+    }
+}
+
+namespace UnityEngine.StandIn
+{
+    public static partial class Engine
+    {
+        // The names of an Animator's bool parameters that are true, for the host's screen.
+        public static IEnumerable<string> TrueBools(Animator a) => a.bools.Where(p => p.Value).Select(p => p.Key).OrderBy(k => k);
     }
 }

@@ -68,7 +68,7 @@ public class GoogleAnalyticsV4 : MonoBehaviour
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        return jo.Call<bool>("IsShareValueExist");
+        return jo.Call<bool>("IsShareValueExist", key);
     }
 
     public void SetShareValue(string key, int value)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Item list (Canvas_Collection): one item per data index, cloned from the template under this object.
+// Item list (Canvas_Collection): one item per data index, cloned from the template under this object and named template name + index.
 public class NBScrollView : MonoBehaviour
 {
     public delegate void OnInitializeItem(GameObject go, int dataIndex);
@@ -31,6 +31,7 @@ public class NBScrollView : MonoBehaviour
         for (int i = 0; i < dataCount; i++)
         {
             GameObject go = Instantiate(itemTemplate);
+            go.name = itemTemplate.name + i;
             go.transform.SetParent(transform, false);
             go.SetActive(true);
             Item item = new Item();

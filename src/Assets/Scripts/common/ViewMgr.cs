@@ -34,7 +34,9 @@ public class ViewMgr
                 if (listener != null) listener.Failure();
                 return;
             }
+            prefab.SetActive(false); // registered before its Awake, which may hide it again
             go = Object.Instantiate(prefab);
+            prefab.SetActive(true);
             go.name = viewName;
             mViews[viewName] = go;
         }

@@ -167,7 +167,7 @@ public class StaticData : MonoBehaviour  {
 
 	public static float boardTime = 0.0f;
 	public static float movePanelTime = 0.0f;
-	public static float basketTime =15.0f;
+	public static float basketTime =0.0f;
 
 	public static short boardCount = 0;
 	public static short movePanelCount = 0;

@@ -133,7 +133,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 			}
 
 			int totalReward = (totalSeconds / CommonConfig.OfflineRewardTime);
-			if(totalSeconds % CommonConfig.OfflineRewardTime >= 0)
+			if(totalSeconds % CommonConfig.OfflineRewardTime > 0)
 			{
 				totalReward++;
 			}

@@ -17,6 +17,11 @@ public class NewBasket : MonoBehaviourSingleton<NewBasket>
 
     GameObject Basket()
     {
-        return basket != null ? basket : transform.GetChild(0).gameObject;
+        if (basket == null)
+        {
+            basket = new GameObject("newBasket");
+            basket.transform.parent = transform;
+        }
+        return basket;
     }
 }
