@@ -6,11 +6,7 @@ public class MeteoroliteManager : MonoBehaviour
     private static MeteoroliteManager mInstance;
     public static MeteoroliteManager Instance
     {
-        get
-        {
-            if (mInstance == null) mInstance = new GameObject("MeteoroliteManager").AddComponent<MeteoroliteManager>();
-            return mInstance;
-        }
+        get { return mInstance; }
     }
 
     void Awake()
