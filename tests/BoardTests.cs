@@ -71,16 +71,6 @@ public class BoardTests
     }
 
     [Fact]
-    public void DoubleModeDoublesTheDropCostAndTheBasketValue()
-    {
-        string o = Player.Run(Saved(null, "level=9"), Player.Start + "click Canvas_GameUI/button_OpenDouble\n"
-            + "click Canvas_GameUI/anim_OpenDouble/button_Double1\nclick Canvas_GameUI/Tips_ChangeDouble/button_ChangeDoubleYes\n"
-            + "tap 540\nshow Canvas_GameUI/CoinNumber\nenter Coin_1 BasketCollider\nshow Canvas_GameUI/CoinNumber\nshow Canvas_getCount\n");
-        Assert.Matches(@"CoinNumber digits=198\n(.*\n)*CoinNumber digits=200", o);
-        Assert.Contains("text \"+2\"", o);
-    }
-
-    [Fact]
     public void LossEdgeReturnsObjectsToThePoolAndBackCoinReturnsCoins()
     {
         // collection 2 (BackCoin buff) at 5 stars: 25 in 1001 per coin

@@ -536,6 +536,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 				StaticData.collectionLevelDic[collectionID] ++;
 				Canvas_Collection.Instance.RefreshAllItem();
 				SaveAllCollectionLevel();
+				SaveAllCollectionItem();
 				return true;
 			}
 		}
