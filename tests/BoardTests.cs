@@ -4,23 +4,12 @@ using Xunit;
 
 public class BoardTests
 {
-    static string Repeat(string s, int n) => string.Concat(Enumerable.Repeat(s, n));
-
-    // A save whose PlayerPrefs hold these int values ("key=value") and, when given, a saved board ("pos") of these objects.
-    static string Saved(string board, params string[] ints)
-    {
-        string save = Player.NewSave();
-        var lines = ints.Select(kv => kv.Replace("=", "\tint\t"));
-        if (board != null) lines = lines.Append("pos\tstring\t" + string.Join(";", board.Split(' ').Select(n => n + ",0,5,0,270,0,0")));
-        File.WriteAllLines(Path.Combine(save, "prefs.txt"), lines);
-        return save;
-    }
 
     [Fact]
     public void TapDropsACoinForACoinAndACharge_ChargesRefill_Every20thDropGivesTheClickReward()
     {
         string o = Player.Run(Player.NewSave(), Player.Start + "tap 540\ntap 300\ntap 800\nshow Canvas_GameUI/CoinNumber\n"
-            + "show Canvas_BG/createCD_BG\nwait 2\nshow Canvas_BG/createCD_BG\n" + Repeat("tap 540\nwait 1\n", 17) + "show\n");
+            + "show Canvas_BG/createCD_BG\nwait 2\nshow Canvas_BG/createCD_BG\n" + Player.Repeat("tap 540\nwait 1\n", 17) + "show\n");
         Assert.Contains("CoinNumber digits=197\ncreateCD_BG digits=5\ncreateCD_BG digits=6", o);
         Assert.Contains("Item_Slot\nCoin_1 x23\n", o); // 20 drops and the click reward's 3 coins (seed 1)
     }
@@ -28,10 +17,10 @@ public class BoardTests
     [Fact]
     public void TapIsRefusedWithTooFewCoinsNoChargesOrAnotherViewOnTop()
     {
-        string poor = Player.Run(Saved(null, "playerGuide=1", "currentTotalCoins=0"), Player.Start + "tap 540\nshow Canvas_BG/createCD_BG\n");
+        string poor = Player.Run(Player.Saved(null, "playerGuide=1", "currentTotalCoins=0"), Player.Start + "tap 540\nshow Canvas_BG/createCD_BG\n");
         Assert.Contains("createCD_BG digits=8", poor);
 
-        string o = Player.Run(Player.NewSave(), "tap 540\n" + Player.Start + Repeat("tap 540\n", 9) + "show Canvas_BG/createCD_BG\n"
+        string o = Player.Run(Player.NewSave(), "tap 540\n" + Player.Start + Player.Repeat("tap 540\n", 9) + "show Canvas_BG/createCD_BG\n"
             + "show Canvas_GameUI/CoinNumber\nwait 2\nclick Canvas_GameUI/button_Quest\ntap 540\nshow\n");
         Assert.Contains("createCD_BG digits=0\nCoinNumber digits=192", o);
         Assert.Contains("Item_Slot\nCoin_1 x8\n", o); // none while loading, 8 of 9 taps, none under Canvas_Quest
@@ -41,7 +30,7 @@ public class BoardTests
     public void FrontEdgeRaisesTheGaugeLightsCakesQueuesTheLotteryAndCountsItems()
     {
         // level 6 with 205 exp: Exp_02 levels up, and the level 6 reward drops a Pebble_1
-        string save = Saved("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_green diamond_red 1001 Coin_1", "level=6", "currentExperience=205");
+        string save = Player.Saved("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_green diamond_red 1001 Coin_1", "level=6", "currentExperience=205");
         string o = Player.Run(save, Player.Start + string.Concat("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_green diamond_red 1001 Coin_1 Pebble_1"
             .Split(' ').Select(n => $"enter {n} FormDownCollider\n")) + "show Canvas_BG/cakes\nshow Canvas_GameUI/ShakeButton\nshow\n");
         Assert.Contains("cakes\n  cake1\n", o);
@@ -74,7 +63,7 @@ public class BoardTests
     public void LossEdgeReturnsObjectsToThePoolAndBackCoinReturnsCoins()
     {
         // collection 2 (BackCoin buff) at 5 stars: 25 in 1001 per coin
-        string o = Player.Run(Saved(null, "2=5"), Player.Start + Repeat("enter Coin_1 DestroyGoldPanel\n", 42)
+        string o = Player.Run(Player.Saved(null, "2=5"), Player.Start + Player.Repeat("enter Coin_1 DestroyGoldPanel\n", 42)
             + "enter Cake_3 DestroyGoldPanel\nenter Item_Slot DestroyGoldPanel\nshow\n");
         Assert.DoesNotMatch(@"\n(Coin_1|Cake_3|Item_Slot)", o);
         Assert.Contains("CoinNumber digits=201", o);
@@ -84,7 +73,7 @@ public class BoardTests
     [Fact]
     public void FiveCakesRain500CoinsAndReset()
     {
-        string save = Saved("Cake_1 Cake_2 Cake_3 Cake_4 Cake_5");
+        string save = Player.Saved("Cake_1 Cake_2 Cake_3 Cake_4 Cake_5");
         string o = Player.Run(save, Player.Start + "enter Cake_1 FormDownCollider\nenter Cake_2 FormDownCollider\nenter Cake_3 FormDownCollider\n"
             + "enter Cake_4 FormDownCollider\nshow Canvas_BG/cakes\nenter Cake_5 FormDownCollider\nshow Canvas_BG/cakes\nwait 5\nshow\n");
         Assert.Contains("  cake4\ncakes\n", o);
@@ -95,7 +84,7 @@ public class BoardTests
     [Fact]
     public void ExpBelowTheLevelsExpMovesTheBarAndReachingItLevelsUpWithTheReward()
     {
-        string save = Saved("Exp_01 Exp_01");
+        string save = Player.Saved("Exp_01 Exp_01");
         string o = Player.Run(save, Player.Start + "enter Exp_01 FormDownCollider\nshow Canvas_BG\nenter Exp_01 FormDownCollider\nwait 1\nshow\n");
         Assert.Contains("progressBar [] fill=0.50\n    image_LevelUpReward [Item_Coin]\n    number_BG digits=0\n  cakes\n  level_num digits=1", o);
         Assert.Contains("progressBar [] fill=0.00\n    image_LevelUpReward [Item_MagicCoin]\n    number_BG digits=0\n  cakes\n  level_num digits=2", o);

@@ -9,6 +9,20 @@ static class Player
 
     public static string NewSave() => Directory.CreateTempSubdirectory("coinpusher").FullName;
 
+    public static string Repeat(string s, int n) => string.Concat(Enumerable.Repeat(s, n));
+
+    // A new save whose PlayerPrefs hold these int values ("key=value") and, when given, a saved board ("pos") of these objects.
+    public static string Saved(string board, params string[] ints) => Save(NewSave(), board, ints);
+
+    // Adds to a save's PlayerPrefs (later lines win), as a game played further would have saved them.
+    public static string Save(string save, string board, params string[] ints)
+    {
+        var lines = ints.Select(kv => kv.Replace("=", "\tint\t"));
+        if (board != null) lines = lines.Append("pos\tstring\t" + string.Join(";", board.Split(' ').Select(n => n + ",0,5,0,270,0,0")));
+        File.AppendAllLines(Path.Combine(save, "prefs.txt"), lines);
+        return save;
+    }
+
     public static string Run(string save, string commands, params string[] options)
     {
         var info = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };

@@ -6,9 +6,7 @@ public class PowerUpTests
     const string Pack = "click Canvas_GameUI/Packsack_BG/", Tip = "click Canvas_tooltip_confirm/tooltip_bg/btn_";
     const string BuyBasket = Pack + "Basket_Btn\n" + Tip + "confirm\n" + Tip + "confirm1\n";
 
-    static readonly string Drop20 = Repeat(Repeat("tap 540\n", 8) + "wait 16\n", 2) + Repeat("tap 540\n", 4) + "wait 1\n";
-
-    static string Repeat(string s, int n) => string.Concat(Enumerable.Repeat(s, n));
+    static readonly string Drop20 = Player.Repeat(Player.Repeat("tap 540\n", 8) + "wait 16\n", 2) + Player.Repeat("tap 540\n", 4) + "wait 1\n";
 
     // n new coins dropped and pushed over the front edge, 8 at a time after the charges refill.
     static string Front(int n) => string.Concat(Enumerable.Range(0, n).Select(i => (i % 8 == 0 ? "wait 16\n" : "") + "tap 540\nenter Coin_1 FormDownCollider\n"));
@@ -57,7 +55,7 @@ public class PowerUpTests
     {
         // seed 21: the 20th drop's reward is an Energy_01
         string save = Player.NewSave();
-        string o = Player.Run(save, Player.Start + Drop20 + Repeat("enter Coin_1 FormDownCollider\n", 42) + "show Canvas_GameUI/ShakeButton\n"
+        string o = Player.Run(save, Player.Start + Drop20 + Player.Repeat("enter Coin_1 FormDownCollider\n", 42) + "show Canvas_GameUI/ShakeButton\n"
             + "enter Energy_01 FormDownCollider\nshow Canvas_GameUI/ShakeButton\nclick Canvas_GameUI/ShakeButton\n"
             + "enter Coin_1 FormDownCollider\nshow Canvas_GameUI/ShakeButton\nwait 1\nenter Coin_1 FormDownCollider\nshow Canvas_GameUI/ShakeButton\n", "--seed", "21");
         Assert.Contains("ShakeButton [Btn_Shake_Gray] (button off)\n  shakeExp [] fill=0.28\n", o);
@@ -84,7 +82,7 @@ public class PowerUpTests
     {
         string save = Player.NewSave();
         string o = Player.Run(save, Player.Start + Pack + "Board_Btn\nshow Canvas_tooltip_confirm\n" + Tip + "cancel\nshow Canvas_tooltip_confirm\n"
-            + Pack + "Board_Btn\n" + Tip + "confirm\nshow Canvas_tooltip_confirm\nshow Board\n" + Tip + "confirm1\n" + Repeat(BuyBasket, 9)
+            + Pack + "Board_Btn\n" + Tip + "confirm\nshow Canvas_tooltip_confirm\nshow Board\n" + Tip + "confirm1\n" + Player.Repeat(BuyBasket, 9)
             + Pack + "MovePanel_Btn\nshow Canvas_tooltip_confirm\n" + Tip + "confirm1\nshow Canvas_tooltip_confirm\nshow Canvas_GameUI/MagicCoinNumber\n");
         Assert.Contains("    btn_confirm (button)\n    btn_cancel (button)\nshow: Canvas_tooltip_confirm inactive\n", o);
         Assert.Contains("text \"Completion.\"\n    daoju\n    Coin_Insufficient [tooltipMsgs3]\n    btn_confirm1 (button)\nBoard {isUp}\n", o);
@@ -96,7 +94,7 @@ public class PowerUpTests
     [Fact]
     public void ShakeButtonNeedsMoreThan50AndTheGearIsGaugeOver50()
     {
-        string o = Player.Run(Player.NewSave(), Player.Start + Repeat("enter Coin_1 FormDownCollider\n", 42) + Front(8) + "show Canvas_GameUI/ShakeButton\n"
+        string o = Player.Run(Player.NewSave(), Player.Start + Player.Repeat("enter Coin_1 FormDownCollider\n", 42) + Front(8) + "show Canvas_GameUI/ShakeButton\n"
             + Front(49) + "show Canvas_GameUI/ShakeButton/shakeExp\nclick Canvas_GameUI/ShakeButton\n"
             + Front(100) + "show Canvas_GameUI/ShakeButton/shakeExp\nclick Canvas_GameUI/ShakeButton\n");
         Assert.Contains("ShakeButton [Btn_Shake_Gray] (button off)\n  shakeExp [] fill=0.33\n", o);

@@ -6,7 +6,7 @@ using Xunit;
 
 public class RewardTests
 {
-    static string Enter(string name, int n) => string.Concat(Enumerable.Repeat($"enter {name} FormDownCollider\n", n));
+    static string Enter(string name, int n) => Player.Repeat($"enter {name} FormDownCollider\n", n);
 
     static int[] Numbers(string output, string pattern) =>
         Regex.Matches(output, pattern).Select(m => int.Parse(m.Groups[1].Value)).ToArray();
@@ -126,7 +126,7 @@ public class RewardTests
         Assert.Equal("1", Player.Pref(save, "LastGetRewardType"));
     }
 
-    static readonly string Drop8 = string.Concat(Enumerable.Repeat("tap 540\n", 8));
+    static readonly string Drop8 = Player.Repeat("tap 540\n", 8);
 
     [Fact]
     public void BelowTwoHundredACoinComesEveryTwentySecondsAndTimeAwayPays()

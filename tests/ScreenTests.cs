@@ -6,10 +6,6 @@ using Xunit;
 
 public class ScreenTests
 {
-    // Int values a game played further would have saved (a level, item counts...): no command reaches them quickly.
-    static void Saved(string save, params (string key, int value)[] values) =>
-        File.AppendAllLines(Path.Combine(save, "prefs.txt"), values.Select(v => $"{v.key}\tint\t{v.value}"));
-
     const string Menu = "click Canvas_GameUI/btn_Menu\nwait 0.1\n";
     const string Shop = Menu + "click Canvas_Menu/button_Shop\nwait 0.1\n";
     const string Yes = "wait 0.1\nclick Canvas_tooltip_confirm/tooltip_bg/btn_confirm\nshow Canvas_tooltip_confirm\nclick Canvas_tooltip_confirm/tooltip_bg/btn_confirm1\n";
@@ -23,7 +19,7 @@ public class ScreenTests
         string low = Player.Run(save, Player.Start + "click Canvas_GameUI/button_OpenDouble\n" + Double + "Double1\n" + Tip);
         Assert.Contains("doubleType\n  image_CoinState [Tag_Wrong]\n  image_MagicState [Tag_Right]\n  button_ChangeDoubleYes [] (button off)", low);
 
-        Saved(save, ("level", 9));
+        Player.Save(save, null, "level=9");
         string x2 = Player.Run(save, Player.Start + Double + "Double1\nclick Canvas_GameUI/Tips_ChangeDouble/button_ChangeDoubleYes\n"
             + "show Canvas_GameUI/image_CurDoubleType\nshow NewBasket\ntap 540\nwait 0.1\nshow Canvas_GameUI/CoinNumber\n"
             + "enter Coin_1 BasketCollider\nshow Canvas_GameUI/CoinNumber\nshow Canvas_GameUI/MagicCoinNumber\n"
@@ -40,7 +36,7 @@ public class ScreenTests
     public void DoubleModeRefusesTheSameModeAndShortSpecialCoinsWithOrWithoutTheLevel()
     {
         string save = Player.NewSave();
-        Saved(save, ("playerGuide", 1), ("level", 9), ("currentTotalCoins", 200), ("currentTotalMagicCoin", 40));
+        Player.Save(save, null, "playerGuide=1", "level=9", "currentTotalCoins=200", "currentTotalMagicCoin=40");
         string output = Player.Run(save, Player.Start + Double + "DoubleNormal\n" + Tip + Double + "Double1\n" + Tip
             + "click Canvas_GameUI/Tips_ChangeDouble/button_ChangeDoubleNo\n" + Double + "Double2\n" + Tip);
         Assert.Contains("show: Canvas_GameUI/Tips_ChangeDouble inactive", output);
@@ -101,7 +97,7 @@ public class ScreenTests
     public void CollectionCountsBoxItemsLevelsUpSellsAndItsBuffsTakeEffect()
     {
         string save = Player.NewSave();
-        Saved(save, ("playerGuide", 1), ("currentTotalCoins", 100), ("currentTotalMagicCoin", 200), ("1010", 2), ("1011", 1), ("1", 1), ("boardCount", 1));
+        Player.Save(save, null, "playerGuide=1", "currentTotalCoins=100", "currentTotalMagicCoin=200", "1010=2", "1011=1", "1=1", "boardCount=1");
         string row = "Canvas_Collection/nbScrollView/row3";
         string output = Player.Run(save, Player.Start + Shop + "click Canvas_Shop/bShopTab2\nclick Canvas_Shop/obj_ShopItem5/button_BuyItem5\n" + Yes
             + "click Canvas_Shop/button_ShopCancel\nwait 1\nenter Item_Box FormDownCollider\nwait 1\nenter 1012 FormDownCollider\n"
@@ -126,7 +122,7 @@ public class ScreenTests
     public void CollectionLevelUpIsRefusedWhileACountIsShort()
     {
         string save = Player.NewSave();
-        Saved(save, ("1001", 1), ("1002", 1));
+        Player.Save(save, null, "1001=1", "1002=1");
         string row = "Canvas_Collection/nbScrollView/row0";
         string output = Player.Run(save, Player.Start + $"click Canvas_GameUI/button_OpenCollection\nwait 0.1\nclick {row}/button_LevelUp\n"
             + $"show Canvas_Collection/go_CollectionBuffLevelUp\nclick Canvas_Collection/go_CollectionBuffLevelUp/button_LevelUp\nshow {row}\n");
@@ -148,7 +144,7 @@ public class ScreenTests
         Assert.Contains("text_Tips \"Open this function you need level <color=#FF0000FF>4</color>\"", low);
         Assert.Contains("show: Canvas_Menu inactive", low);
 
-        Saved(save, ("level", 4));
+        Player.Save(save, null, "level=4");
         string high = Player.Run(save, Player.Start + Menu + "show Canvas_Menu\nclick Canvas_Menu/button_Turntable\nshow Canvas_Menu/go_Tips\n"
             + "click Canvas_Menu/button_Shop\nwait 0.1\nclick Canvas_Shop/bShopTab2\nclick Canvas_Shop/obj_ShopItem3/button_BuyItem3\n" + Yes
             + "click Canvas_Shop/button_ShopCancel\nclick Canvas_Menu/button_Turntable\nwait 0.1\nshow Canvas_NewTurntable\nclick Canvas_Menu/button_NewSlots\nwait 0.1\nshow Canvas_NewSlots\n");

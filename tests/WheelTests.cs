@@ -4,15 +4,6 @@ using Xunit;
 
 public class WheelTests
 {
-    // A save whose PlayerPrefs hold these int values ("key=value") and a saved board ("pos") of these objects.
-    static string Saved(string board, params string[] ints)
-    {
-        string save = Player.NewSave();
-        var lines = ints.Select(kv => kv.Replace("=", "\tint\t"));
-        if (board != null) lines = lines.Append("pos\tstring\t" + string.Join(";", board.Split(' ').Select(n => n + ",0,5,0,270,0,0")));
-        File.WriteAllLines(Path.Combine(save, "prefs.txt"), lines);
-        return save;
-    }
 
     static string Shared(string save) => File.ReadAllText(Path.Combine(save, "shared.txt"));
 
@@ -22,7 +13,7 @@ public class WheelTests
     [Fact]
     public void PebblesAtTheFrontQueueThePebbleWheel_StartSpinsToNoPrizeOrAPrize_TheViewClosesAndFreesTheQueue()
     {
-        string save = Saved("Pebble_2 Pebble_3");
+        string save = Player.Saved("Pebble_2 Pebble_3");
         string start = "wait 1\nclick Canvas_Turntable/btn_start\nwait 8\nshow Canvas_Turntable/show_msg\n";
         string o = Player.Run(save, Player.Start + "enter Pebble_2 FormDownCollider\n" + start + "wait 2\nshow Canvas_Turntable\n"
             + "enter Pebble_3 FormDownCollider\nwait 1\nshow Canvas_Turntable/turntable\n" + start + "wait 5\nshow Canvas_GameUI/Packsack_BG\n");
@@ -36,7 +27,7 @@ public class WheelTests
     [Fact]
     public void TurntableNeedsASpin_Pebble1GivesOne_RollShowsTheRewardAndClosingItGrantsIt()
     {
-        string save = Saved("Exp_02", "level=6", "currentExperience=205"); // the level 6 reward drops a Pebble_1
+        string save = Player.Saved("Exp_02", "level=6", "currentExperience=205"); // the level 6 reward drops a Pebble_1
         string o = Player.Run(save, Player.Start + "click Canvas_GameUI/button_Turntable\nshow Canvas_GameUI/go_Tips\n"
             + "enter Exp_02 FormDownCollider\nwait 3\nenter Pebble_1 FormDownCollider\nclick Canvas_GameUI/button_Turntable\n"
             + "show Canvas_NewTurntable/text_Turntable\nclick Canvas_NewTurntable/button_Roll\nwait 7\nshow Canvas_NewTurntable/go_Reward\n"
@@ -70,7 +61,7 @@ public class WheelTests
     [Fact]
     public void BetRisesOnlyToTheLevelsLimitAndFallsToOne_ASpinNeedsTenTimesTheBetInSpecialCoins()
     {
-        string save = Saved(null, "playerGuide=1", "level=3", "currentTotalMagicCoin=15");
+        string save = Player.Saved(null, "playerGuide=1", "level=3", "currentTotalMagicCoin=15");
         string o = Player.Run(save, Player.Start + Slots + "click Canvas_NewSlots/button_AddBet\nclick Canvas_NewSlots/button_AddBet\n"
             + "show Canvas_NewSlots/LevelWarning\nshow Canvas_NewSlots/labelMagicCosume\n" + Spin + "show Canvas_NewSlots/UINotEngoughMaigcCoins\n"
             + "click Canvas_NewSlots/UINotEngoughMaigcCoins/button_Close\nclick Canvas_NewSlots/button_SubBet\nclick Canvas_NewSlots/button_SubBet\n"
