@@ -96,7 +96,10 @@ static class Program
         Add<PlayerAnimator>().gameObject.AddComponent<Animator>();
         Add<Board>().gameObject.AddComponent<Animator>();
         Add<Basket>("basket").gameObject.AddComponent<MeshCollider>();
-        Add<NewBasket>();
+        var newBasket = Add<NewBasket>();
+        newBasket.basket = Add("newBasket");
+        newBasket.basket.transform.parent = newBasket.transform;
+        newBasket.basket.SetActive(false);
         Add<MeteoroliteManager>();
         Add<PlayerManager>();
         Add("shakePanel", "shakePanel").AddComponent<ShakePlatform>();

@@ -23,11 +23,6 @@ public class NBScrollView : MonoBehaviour
 
     public void Init(int dataCount)
     {
-        if (itemTemplate == null)
-        {
-            itemTemplate = transform.GetChild(0).gameObject;
-            itemTemplate.SetActive(false);
-        }
         for (int i = 0; i < dataCount; i++)
         {
             GameObject go = Instantiate(itemTemplate);

@@ -7,21 +7,11 @@ public class NewBasket : MonoBehaviourSingleton<NewBasket>
 
     public void ShowBasket()
     {
-        Basket().SetActive(true);
+        basket.SetActive(true);
     }
 
     public void HideBasket()
     {
-        Basket().SetActive(false);
-    }
-
-    GameObject Basket()
-    {
-        if (basket == null)
-        {
-            basket = new GameObject("newBasket");
-            basket.transform.parent = transform;
-        }
-        return basket;
+        basket.SetActive(false);
     }
 }
