@@ -103,15 +103,15 @@ static class Program
         Add<MeteoroliteManager>();
         Add<PlayerManager>();
         Add("shakePanel", "shakePanel").AddComponent<ShakePlatform>();
-        Trigger<FormDownCollider>(true);
-        Trigger<BasketCollider>(true);
-        Trigger<DestroyGoldPanel>(true);
-        Trigger<BasketColliderDestroy>(true);
-        Trigger<AtPanel>(false);
-        Trigger<AtPanelCollderObject>(true);
-        Trigger<BorderDwon>(true);
-        Trigger<CoinStayCollider>(true);
-        Trigger<Basket_Stay>(false);
+        Trigger<FormDownCollider>();
+        Trigger<BasketCollider>();
+        Trigger<DestroyGoldPanel>();
+        Trigger<BasketColliderDestroy>();
+        Trigger<AtPanel>();
+        Trigger<AtPanelCollderObject>();
+        Trigger<BorderDwon>();
+        Trigger<CoinStayCollider>();
+        Trigger<Basket_Stay>();
         var panel = Add("createPanel");
         panel.AddComponent<MeshCollider>();
         panel.transform.position = new Vector3(0, 8, 3);
@@ -125,7 +125,7 @@ static class Program
         Add<GameManager>();
     }
 
-    static void Trigger<T>(bool isTrigger) where T : MonoBehaviour => Add<T>().gameObject.AddComponent<MeshCollider>().isTrigger = isTrigger;
+    static void Trigger<T>() where T : MonoBehaviour => Add<T>().gameObject.AddComponent<MeshCollider>();
 
     static object Placeholder(Type t, string name) =>
         t == typeof(Sprite) ? Resources.Load<Sprite>(name) : t == typeof(AudioClip) ? Resources.Load<AudioClip>(name)
@@ -173,12 +173,12 @@ static class Program
             case "enter": case "exit": case "collide":
                 if (w.Length < 3) goto default;
                 // physics reports only objects whose collider is enabled (BasketCollider disables a caught coin's)
-                GameObject o = All().FirstOrDefault(g => g.name == w[1] && g.activeInHierarchy && g.GetComponent<Collider>() is Collider k && k.enabled)
-                    ?? Find(w[1], true), c = Find(w[2], true) ?? Find(w[2], false);
+                GameObject o = All().FirstOrDefault(g => g.name == w[1] && g.activeInHierarchy && g.GetComponent<Collider>() is Collider k && k.enabled),
+                    c = Find(w[2], true) ?? Find(w[2], false);
                 if (o == null || c == null) { Console.WriteLine($"{w[0]}: {(o == null ? w[1] : w[2])} not found"); break; }
                 var oc = o.GetComponent<Collider>();
                 var cc = c.GetComponent<Collider>();
-                if (oc == null || cc == null) { Console.WriteLine($"{w[0]}: {(oc == null ? w[1] : w[2])} has no collider"); break; }
+                if (cc == null) { Console.WriteLine($"{w[0]}: {w[2]} has no collider"); break; }
                 if (w[0] == "collide")
                 {
                     Guard(() => Engine.SendMessage(c, "OnCollisionEnter", new Collision(oc)));

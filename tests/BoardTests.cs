@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -30,20 +29,22 @@ public class BoardTests
     public void FrontEdgeRaisesTheGaugeLightsCakesQueuesTheLotteryAndCountsItems()
     {
         // level 6 with 205 exp: Exp_02 levels up, and the level 6 reward drops a Pebble_1
-        string save = Player.Saved("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_green diamond_red 1001 Coin_1", "level=6", "currentExperience=205");
-        string o = Player.Run(save, Player.Start + string.Concat("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_green diamond_red 1001 Coin_1 Pebble_1"
-            .Split(' ').Select(n => $"enter {n} FormDownCollider\n")) + "show Canvas_BG/cakes\nshow Canvas_GameUI/ShakeButton\nshow\n");
+        string save = Player.Saved("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_blue diamond_green diamond_red 1001 Coin_1", "level=6", "currentExperience=205");
+        string o = Player.Run(save, Player.Start + string.Concat("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_blue diamond_green diamond_red 1001 Coin_1 Pebble_1"
+            .Split(' ').Select(n => $"enter {n} FormDownCollider\n")) + "show Canvas_BG/cakes\nshow Canvas_GameUI/ShakeButton\nshow\n"
+            + "click Canvas_GameUI/btn_Menu\nwait 0.1\nclick Canvas_Menu/button_Shop\nwait 0.1\nclick Canvas_Shop/bShopTab3\nshow Canvas_Shop/obj_ShopMoney\n",
+            "--share", "BlueDiamondCount=3", "--share", "GreenDiamondCount=5");
         Assert.Contains("cakes\n  cake1\n", o);
         Assert.Contains("shakeExp [] fill=0.13", o);
-        Assert.Equal("19", Player.Pref(save, "shakePowerGauge")); // +1 each, +10 for Energy_01
+        Assert.Equal("20", Player.Pref(save, "shakePowerGauge")); // +1 each, +10 for Energy_01
         Assert.Contains("jiangli", o); // the lottery ran for Item_Slot
         Assert.Matches(@"\n10(0[2-9]|1\d)\n", o); // Item_Box's collection item
         Assert.Equal("7", Player.Pref(save, "level"));
         Assert.Equal("1", Player.Pref(save, "turntableCount"));
         Assert.Equal("1", Player.Pref(save, "1001"));
         Assert.Equal("1", Player.Pref(save, "6")); // quest 1001 counts Coin_1
-        string shared = File.ReadAllText(Path.Combine(save, "shared.txt"));
-        Assert.Contains("GreenDiamondCount\tint\t1\nRedDiamondCount\tint\t1", shared);
+        Assert.Contains("BlueDiamondCount\tint\t4\nGreenDiamondCount\tint\t6\nRedDiamondCount\tint\t1", Player.Shared(save)); // each gem adds one to the device's count
+        Assert.Contains("Image_ShopMoneyType [Item_Gemstone_Blue]\n  text_MoneyType \"4\"", o);
     }
 
     [Fact]
@@ -82,14 +83,17 @@ public class BoardTests
     }
 
     [Fact]
-    public void ExpBelowTheLevelsExpMovesTheBarAndReachingItLevelsUpWithTheReward()
+    public void ExpBelowTheLevelsExpMovesTheBarAndReachingItLevelsUpWithTheRewardAndTheNextLevelsBar()
     {
-        string save = Player.Saved("Exp_01 Exp_01");
-        string o = Player.Run(save, Player.Start + "enter Exp_01 FormDownCollider\nshow Canvas_BG\nenter Exp_01 FormDownCollider\nwait 1\nshow\n");
+        string save = Player.Saved("Exp_01 Exp_03 Exp_03 Exp_01");
+        string o = Player.Run(save, Player.Start + "enter Exp_01 FormDownCollider\nshow Canvas_BG\nenter Exp_03 FormDownCollider\nwait 1\nshow\n"
+            + "enter Exp_03 FormDownCollider\nenter Exp_01 FormDownCollider\nshow Canvas_BG/experience_BG\nshow Canvas_BG/level_num\n");
         Assert.Contains("progressBar [] fill=0.50\n    image_LevelUpReward [Item_Coin]\n    number_BG digits=0\n  cakes\n  level_num digits=1", o);
-        Assert.Contains("progressBar [] fill=0.00\n    image_LevelUpReward [Item_MagicCoin]\n    number_BG digits=0\n  cakes\n  level_num digits=2", o);
+        // 40 of level 1's 20: level 2 with 20 of its 60
+        Assert.Contains("progressBar [] fill=0.33\n    image_LevelUpReward [Item_MagicCoin]\n    number_BG digits=0\n  cakes\n  level_num digits=2", o);
         Assert.Contains("\nCoin_1 x10\n", o); // the level 1 reward
-        Assert.Equal("2", Player.Pref(save, "level"));
+        Assert.Matches(@"progressBar \[\] fill=0.00\n.*\n.*\nlevel_num digits=3", o); // exactly 60 reaches level 3
+        Assert.Equal("3", Player.Pref(save, "level"));
     }
 
     [Fact]

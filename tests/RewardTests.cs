@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -10,13 +9,6 @@ public class RewardTests
 
     static int[] Numbers(string output, string pattern) =>
         Regex.Matches(output, pattern).Select(m => int.Parse(m.Groups[1].Value)).ToArray();
-
-    // Time away: the device's storage is edited as if the value had been saved earlier.
-    static void SetPref(string save, string key, string value)
-    {
-        string f = Path.Combine(save, "prefs.txt");
-        File.WriteAllLines(f, File.ReadAllLines(f).Where(l => !l.StartsWith(key + "\t")).Append($"{key}\tstring\t{value}"));
-    }
 
     static int Today => DateTime.Now.Year * 370 + DateTime.Now.DayOfYear;
 
@@ -119,7 +111,7 @@ public class RewardTests
         Assert.Matches("text_OnlienTime \"00:3\\d\"", sameDay);
         Assert.Contains("text_RewardNum \"Get [Wall]  x 2\"", sameDay);
         Assert.Equal("2", Player.Pref(save, "LastGetRewardType"));
-        SetPref(save, "LastGetRewardTime", "2020,1,1");
+        Player.Save(save, null, "LastGetRewardTime='2020,1,1'");
         string later = Player.Run(save, Player.Start + "show Canvas_GameUI/OnlineReward\nwait 20\n" + Online + "show Canvas_OnlineRewards/text_RewardNum\n");
         Assert.Matches("text_OnlienTime \"00:1\\d\"", later);
         Assert.Contains("text_RewardNum \"Get [Push]  x 2\"", later);
@@ -137,7 +129,7 @@ public class RewardTests
         Assert.Matches("text_OnlienTime_RecoverCoin \"Next In:1\\d\"", o);
         Assert.Contains("CoinNumber digits=192", o);
         Assert.Contains("CoinNumber digits=193", o);
-        SetPref(save, "LastPlayTime", DateTime.Now.AddSeconds(-75).ToString("yyyy,M,d,H,m,s"));
+        Player.Save(save, null, $"LastPlayTime='{DateTime.Now.AddSeconds(-75):yyyy,M,d,H,m,s}'");
         Assert.Contains("CoinNumber digits=196", Player.Run(save, Player.Start + "show Canvas_GameUI/CoinNumber\n"));
     }
 
@@ -146,7 +138,7 @@ public class RewardTests
     {
         string save = Player.NewSave();
         Player.Run(save, Player.Start + Drop8);
-        SetPref(save, "LastPlayTime", DateTime.Now.AddDays(-1).ToString("yyyy,M,d,H,m,s"));
+        Player.Save(save, null, $"LastPlayTime='{DateTime.Now.AddDays(-1):yyyy,M,d,H,m,s}'");
         Assert.Contains("CoinNumber digits=200", Player.Run(save, Player.Start + "show Canvas_GameUI/CoinNumber\n"));
         Assert.Contains("CoinNumber digits=200", Player.Run(save, Player.Start + "show Canvas_GameUI/CoinNumber\n"));
     }
@@ -164,7 +156,7 @@ public class RewardTests
         Assert.Contains("MagicCoinNumber digits=220", all);
         Assert.Contains("Board_Btn [] (button) digits=2", all);
         Assert.Contains("\nItem_Box\n", all);
-        SetPref(save, "rewarddays", (Today - 4).ToString());
+        Player.Save(save, null, $"rewarddays='{Today - 4}'");
         string away = Player.Run(save, Player.Start + "show Canvas_PushGift\nclick Canvas_PushGift/button_GiftBoxOpen\nwait 1\nshow Canvas_PushGift\nshow Canvas_GameUI/CoinNumber\n", "--launch", "PushGift");
         Assert.Contains("gift0\n    icon [Item_Coin]\n    num \"x100\"\n  gift1\n    icon [Item_Push]\n    num \"x1\"\n  gift2\n    icon [Cake_1]\n", away);
         Assert.Contains("Canvas_PushGift {OpenBox}", away);
@@ -190,7 +182,7 @@ public class RewardTests
         Assert.DoesNotContain("DayLoginReward inactive", first);
         Assert.Equal(Today.ToString(), Player.Pref(save, "rewarddays"));
         Assert.Contains("show: Canvas_GameUI/DayLoginReward inactive", Player.Run(save, Player.Start + "show Canvas_GameUI/DayLoginReward\n"));
-        SetPref(save, "rewarddays", (Today - 2).ToString());
+        Player.Save(save, null, $"rewarddays='{Today - 2}'");
         string later = Player.Run(save, Player.Start + "show Canvas_GameUI/DayLoginReward\n");
         Assert.Contains("SetUserProperty LoginDayCount 2", later);
         Assert.DoesNotContain("DayLoginReward inactive", later);

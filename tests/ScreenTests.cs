@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class ScreenTests
@@ -85,8 +83,8 @@ public class ScreenTests
         Assert.Matches("tTimeText2 \"[78]:\\d+:\\d+\"\n  cd_black2\n", later);
         Assert.Contains("button_BuyItem2 (button off)", later);
 
-        string prefs = Path.Combine(save, "prefs.txt");   // bought four years ago (a leap day stays valid)
-        File.WriteAllText(prefs, Regex.Replace(File.ReadAllText(prefs), @"(BuyTimeYear\tint\t)(\d+)", m => m.Groups[1].Value + (int.Parse(m.Groups[2].Value) - 4)));
+        int year = int.Parse(Player.Pref(save, "Item1BuyTimeYear")) - 4;   // bought four years ago (a leap day stays valid)
+        Player.Save(save, null, $"Item1BuyTimeYear={year}", $"Item2BuyTimeYear={year}");
         string after = Player.Run(save, Player.Start + tab2 + "show Canvas_Shop/obj_ShopItem1\nshow Canvas_Shop/obj_ShopItem2\n");
         Assert.Contains("button_BuyItem1 (button)", after);
         Assert.Contains("button_BuyItem2 (button)", after);
@@ -114,7 +112,7 @@ public class ScreenTests
         Assert.Contains("Board {isUp}", output);
 
         DateTime away = DateTime.Now.AddHours(-1);
-        File.AppendAllText(Path.Combine(save, "prefs.txt"), $"LastPlayTime\tstring\t{away:yyyy,M,d,H,m,s}\n");
+        Player.Save(save, null, $"LastPlayTime='{away:yyyy,M,d,H,m,s}'");
         Assert.Contains("CoinNumber digits=210", Player.Run(save, Player.Start + "show Canvas_GameUI/CoinNumber\n"));
     }
 

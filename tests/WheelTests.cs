@@ -1,12 +1,8 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
 public class WheelTests
 {
-
-    static string Shared(string save) => File.ReadAllText(Path.Combine(save, "shared.txt"));
-
     const string Slots = "click Canvas_GameUI/btn_newslots\n";
     const string Spin = "click Canvas_NewSlots/button_Spin\n";
 
@@ -86,8 +82,8 @@ public class WheelTests
         Assert.Contains("itemType [2]\n  textNum \"x1\"\n  textLabel \"\"", Reward(blue, "396")); // BBB
         Assert.Contains("itemType [3]", Reward(green, "221", "--share", "GreenDiamondCount=4")); // AAx
         Assert.Contains("itemType [4]", Reward(red, "115")); // AAA before AAx
-        Assert.Contains("BlueDiamondCount\tint\t1", Shared(blue));
-        Assert.Contains("GreenDiamondCount\tint\t5", Shared(green));
-        Assert.Contains("RedDiamondCount\tint\t1", Shared(red));
+        Assert.Contains("BlueDiamondCount\tint\t1", Player.Shared(blue));
+        Assert.Contains("GreenDiamondCount\tint\t5", Player.Shared(green));
+        Assert.Contains("RedDiamondCount\tint\t1", Player.Shared(red));
     }
 }

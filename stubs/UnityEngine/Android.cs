@@ -42,7 +42,6 @@ namespace UnityEngine
             switch (methodName)
             {
                 case "SetShareValue":
-                case "InsertShareValue":
                     SetShared(key.ToString(), args[1]);
                     return Default<T>();
                 case "GetShareValue":

@@ -16,7 +16,6 @@ namespace UnityEngine.StandIn
         public static Vector3 MousePosition;
         public static bool MouseDown;
         public static List<Touch> Touches = new List<Touch>();
-        public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 
         internal const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         internal static double time, realTime;
@@ -59,7 +58,6 @@ namespace UnityEngine.StandIn
             while (toDestroy.Count > 0) { Object o = toDestroy[0]; toDestroy.RemoveAt(0); DestroyNow(o); }
             MouseDown = false;
             Touches?.Clear();
-            KeysDown?.Clear();
         }
 
         // Calls a method by name (any access, inherited) on every script of an active go; string args are converted as needed.

@@ -20,6 +20,6 @@ namespace UnityEngine
         public static Touch GetTouch(int index) => Engine.Touches[index];
         public static Vector3 mousePosition => Engine.MousePosition;
         public static bool GetMouseButtonDown(int button) => button == 0 && Engine.MouseDown;
-        public static bool GetKeyDown(KeyCode key) => Engine.KeysDown != null && Engine.KeysDown.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => false;
     }
 }

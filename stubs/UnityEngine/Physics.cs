@@ -21,7 +21,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class MeshCollider : Collider { }
@@ -30,8 +29,7 @@ namespace UnityEngine
     {
         public bool isKinematic;
         public float mass = 1;
-        public Vector3 velocity;
-        public void AddForce(Vector3 force) => velocity += force * (Engine.FrameTime / mass);
+        public void AddForce(Vector3 force) { }
     }
 
     public class Collision

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Holoville.HOTween;
 
 public class Canvas_GameUI : BaseUI {
-	public enum DaoJuType { board = 1, move = 2, basket = 3 }
+	public enum DaoJuType { board = 1, move = 2 }
 
 	private Button btn_packsackOpen;
 	private Button btn_quit;

@@ -93,7 +93,7 @@ public class GradeControl : MonoBehaviour
 						GameLogic.Instance.CheckOpenFunction (StaticData.myPlayer.level);
 						Canvas_GameUI.Instance.ChangeAchievementButtonState ();
 			
-						int exp = NewGetMaxExperience (StaticData.myPlayer.level);
+						StaticData.myPlayer.maxExperience = NewGetMaxExperience (StaticData.myPlayer.level);
 						if (StaticData.myPlayer.level >= 10 && AdManager.Instance) {
 								AdManager.Instance.DelayShowInterstitialAd (5);
 						}

@@ -171,14 +171,15 @@ public class FormDownCollider : MonoBehaviour {
 
             //Get Gemstone count.
             if (other.name.CompareTo("diamond_blue") == 0) {
-                StaticData.GemstoneBlueCount++;
+                StaticData.GemstoneBlueCount = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.BlueDiamondName, 0) + 1;
+                GoogleAnalyticsV4.instance.SetShareValue(CommonConfig.BlueDiamondName, StaticData.GemstoneBlueCount);
             }
             if (other.name.CompareTo("diamond_green") == 0) {
-                StaticData.GemstoneGreenCount++;
+                StaticData.GemstoneGreenCount = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.GreenDiamondName, 0) + 1;
                 GoogleAnalyticsV4.instance.SetShareValue(CommonConfig.GreenDiamondName, StaticData.GemstoneGreenCount);
             }
             if (other.name.CompareTo("diamond_red") == 0) {
-                StaticData.GemstoneRedCount++;
+                StaticData.GemstoneRedCount = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.RedDiamondName, 0) + 1;
                 GoogleAnalyticsV4.instance.SetShareValue(CommonConfig.RedDiamondName, StaticData.GemstoneRedCount);
             }
         }
