@@ -81,7 +81,11 @@ public class GameManager : MonoBehaviour
     void Update()
     {
         saveTime -= Time.deltaTime;
-        if (saveTime <= 0) { saveTime = 60; SaveData.Instance.PlayerPrefsSavePos(); }
+        if (saveTime <= 0)
+        {
+            saveTime = 60;
+            SaveData.Instance.PlayerPrefsSavePos();
+        }
         if (StaticData.currentTotalCoins < 50)
         {
 
