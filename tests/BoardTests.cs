@@ -32,7 +32,7 @@ public class BoardTests
         string save = Player.Saved("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_blue diamond_green diamond_red 1001 Coin_1", "level=6", "currentExperience=205");
         string o = Player.Run(save, Player.Start + string.Concat("Cake_1 Item_Slot Item_Box Energy_01 Exp_02 diamond_blue diamond_green diamond_red 1001 Coin_1 Pebble_1"
             .Split(' ').Select(n => $"enter {n} FormDownCollider\n")) + "show Canvas_BG/cakes\nshow Canvas_GameUI/ShakeButton\nshow\n"
-            + "click Canvas_GameUI/btn_Menu\nwait 0.1\nclick Canvas_Menu/button_Shop\nwait 0.1\nclick Canvas_Shop/bShopTab3\nshow Canvas_Shop/obj_ShopMoney\n",
+            + ScreenTests.Shop + "click Canvas_Shop/bShopTab3\nshow Canvas_Shop/obj_ShopMoney\n",
             "--share", "BlueDiamondCount=3", "--share", "GreenDiamondCount=5");
         Assert.Contains("cakes\n  cake1\n", o);
         Assert.Contains("shakeExp [] fill=0.13", o);

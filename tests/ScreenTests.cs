@@ -5,7 +5,7 @@ using Xunit;
 public class ScreenTests
 {
     const string Menu = "click Canvas_GameUI/btn_Menu\nwait 0.1\n";
-    const string Shop = Menu + "click Canvas_Menu/button_Shop\nwait 0.1\n";
+    internal const string Shop = Menu + "click Canvas_Menu/button_Shop\nwait 0.1\n";
     const string Yes = "wait 0.1\nclick Canvas_tooltip_confirm/tooltip_bg/btn_confirm\nshow Canvas_tooltip_confirm\nclick Canvas_tooltip_confirm/tooltip_bg/btn_confirm1\n";
     const string Double = "click Canvas_GameUI/anim_OpenDouble/button_";
     const string Tip = "show Canvas_GameUI/Tips_ChangeDouble\n";
