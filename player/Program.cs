@@ -24,10 +24,10 @@ static class Program
             string a = args[i], v = i + 1 < args.Length ? args[i + 1] : "";
             if (a == "--debug") { debug = true; continue; }
             i++;
-            if (a == "--save") save = v;
+            if (a == "--save" && v != "") save = v;
             else if (a == "--launch") Engine.LaunchParam = v;
-            else if (a == "--share") shares.Add(v);
-            else if (a == "--seed") seed = int.Parse(v);
+            else if (a == "--share" && v.Contains('=')) shares.Add(v);
+            else if (a == "--seed" && int.TryParse(v, out int n)) seed = n;
             else { Console.Error.WriteLine("usage: player [--save DIR] [--launch PARAM] [--share KEY=VALUE]... [--debug] [--seed N]"); return 2; }
         }
         Directory.CreateDirectory(save);
@@ -111,7 +111,7 @@ static class Program
         Trigger<AtPanelCollderObject>();
         Trigger<BorderDwon>();
         Trigger<CoinStayCollider>();
-        Trigger<Basket_Stay>();
+        Trigger<Board_Stay>();
         var panel = Add("createPanel");
         panel.AddComponent<MeshCollider>();
         panel.transform.position = new Vector3(0, 8, 3);

@@ -43,6 +43,7 @@ public class AudioManager : MonoBehaviour
 			time ++;
 			if (time>= 1200f) {
 				playCount = 0;
+				time = 0;
 			}
 		}
 	}

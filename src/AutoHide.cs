@@ -27,6 +27,7 @@ public class AutoHide : MonoBehaviour
 		text_gainNum.text = "+"+num.ToString();
         text_gainNum.color = new Color(0f, 0f, 0f, 255f);
 		temp = 1f;
+		isChangeColor = false;
 
 		Invoke ("waite",2);
 	}

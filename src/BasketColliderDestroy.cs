@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BasketColliderDestroy : MonoBehaviour
 {
-    private GameObject _go;
+    private System.Collections.Generic.Queue<GameObject> _go = new System.Collections.Generic.Queue<GameObject>();
 
     void OnTriggerEnter(Collider other)
     {
@@ -12,7 +12,7 @@ public class BasketColliderDestroy : MonoBehaviour
         }  
         if (other.CompareTag("Cake") || other.CompareTag("meteorolite") || other.CompareTag("Inhale") || other.CompareTag("Pebble"))
         {
-            _go = other.gameObject;
+            _go.Enqueue(other.gameObject);
             Invoke("_waiteDestroy", 3f);
         }
     }
@@ -25,6 +25,6 @@ public class BasketColliderDestroy : MonoBehaviour
     }
     void _waiteDestroy()
     {
-        _go.transform.position -= Vector3.forward * 2f;
+        _go.Dequeue().transform.position -= Vector3.forward * 2f;
     }
 }

@@ -178,7 +178,9 @@ public class MyPool : MonoBehaviour
 			psCount--;
 		}
         
-        if (obj.CompareTag(ObjectName.MagicCoinTag) && StaticData.currentMagicCoinCount > 0) {
+        string[] tempNameArray = obj.name.Split('_');
+        if ((tempNameArray[0].CompareTo("Cake") == 0 || tempNameArray[0].CompareTo("Inhale") == 0 || tempNameArray[0].CompareTo("Pebble") == 0
+			|| tempNameArray[0].CompareTo("MagicCoin") == 0 || tempNameArray[0].CompareTo("meteorolite") == 0) && StaticData.currentMagicCoinCount > 0) {
         	StaticData.currentMagicCoinCount--;
         }
 

@@ -69,6 +69,7 @@ public class BoardTests
         Assert.DoesNotMatch(@"\n(Coin_1|Cake_3|Item_Slot)", o);
         Assert.Contains("CoinNumber digits=201", o);
         Assert.Contains("\nEffect_BackCoin(Clone)\n", o);
+        Assert.Matches(@"\nMagicCoin_\d+\n", o); // with the cake back in the pool, the basket drops a special coin
     }
 
     [Fact]
@@ -100,8 +101,12 @@ public class BoardTests
     public void TheBoardSavedWhilePlayingIsLaidOutAtTheNextStart()
     {
         string save = Player.NewSave();
-        string first = Player.Run(save, Player.Start + "tap 540\ntap 300\nenter Cake_3 FormDownCollider\nwait 61\nshow\n");
+        string first = Player.Run(save, Player.Start + "tap 540\ntap 300\ncollide Coin_1 Board_Stay\ncollide Cake_3 Board_Stay\n"
+            + "enter Cake_3 FormDownCollider\nwait 61\nshow\n");
+        string pos = Player.Pref(save, "pos");
         string second = Player.Run(save, Player.Start + "show\n");
+        Assert.StartsWith("Coin_1,-2.7,-1.1,-17.8", pos); // the board pushed the first coin too, not only the cake that touched it last
+        Assert.Contains(";Coin_1,-2.7,-1.1,3.49", pos);
         Assert.Contains("\nCoin_1 x42\nItem_Slot\nCoin_1 x2\n", first);
         Assert.Contains("\nCoin_1 x42\nItem_Slot\nCoin_1 x2\n", second);
         Assert.DoesNotMatch(@"\nCake_\d\n", second);

@@ -44,7 +44,7 @@ public class WheelTests
         string save = Player.NewSave();
         string o = Player.Run(save, Player.Start + Slots + Spin + "show Canvas_NewSlots/nowMagicNum\nwait 5\nshow Canvas_NewSlots\n"
             + "click Canvas_NewSlots/rewardPopup/button_Reward\nclick Canvas_NewSlots/button_Close\nshow Canvas_NewSlots\nshow Canvas_GameUI/CoinNumber\n",
-            "--seed", "172");
+            "--seed", "67");
         Assert.Contains("nowMagicNum \"190\"", o);
         Assert.Contains("the results is CCC", o);
         Assert.Contains("frame0\n  frame1\n  frame2\n  nowCoinNum \"250\"", o);
@@ -75,13 +75,13 @@ public class WheelTests
             + "wait 5\nshow Canvas_NewSlots/rewardPopup\nshow Canvas_NewSlots/nowMagicNum\n", options.Concat(new[] { "--seed", seed }).ToArray());
 
         string magic = Player.NewSave();
-        Assert.Contains("itemType [1]\n  textNum \"x10\"\n  textLabel \"Get[MagicCoin]\"\n  button_Reward (button)\nnowMagicNum \"200\"", Reward(magic, "30"));
+        Assert.Contains("itemType [1]\n  textNum \"x10\"\n  textLabel \"Get[MagicCoin]\"\n  button_Reward (button)\nnowMagicNum \"200\"", Reward(magic, "23"));
         Assert.Equal("200", Player.Pref(magic, "currentTotalMagicCoin"));
 
         string blue = Player.NewSave(), green = Player.NewSave(), red = Player.NewSave();
-        Assert.Contains("itemType [2]\n  textNum \"x1\"\n  textLabel \"\"", Reward(blue, "396")); // BBB
-        Assert.Contains("itemType [3]", Reward(green, "221", "--share", "GreenDiamondCount=4")); // AAx
-        Assert.Contains("itemType [4]", Reward(red, "115")); // AAA before AAx
+        Assert.Contains("itemType [2]\n  textNum \"x1\"\n  textLabel \"\"", Reward(blue, "277")); // BBB
+        Assert.Contains("itemType [3]", Reward(green, "159", "--share", "GreenDiamondCount=4")); // AAx
+        Assert.Contains("itemType [4]", Reward(red, "42")); // AAA before AAx
         Assert.Contains("BlueDiamondCount\tint\t1", Player.Shared(blue));
         Assert.Contains("GreenDiamondCount\tint\t5", Player.Shared(green));
         Assert.Contains("RedDiamondCount\tint\t1", Player.Shared(red));

@@ -52,7 +52,7 @@ public class Canvas_PushGift : BaseUI {
 	        if(days1 < 0)
 	            offDays = 0;
 	        else
-	            offDays =  GetToday()-offDays1[days1]-1;
+	            offDays =  (System.DateTime.Today - new System.DateTime(offDays1[days1] / 370, 1, 1).AddDays(offDays1[days1] % 370 - 1)).Days - 1;
 			
 			foreach (var item in SettingsManager.PushGiftInfoDic)
 	        {

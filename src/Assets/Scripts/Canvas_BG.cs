@@ -486,7 +486,7 @@ public class Canvas_BG : BaseUI
             }
             else if (rewardType == ExchangeAward.AwardType.Slot)
             {
-                image_LevelUpReward.sprite = Resources.Load<Sprite>("UI/Item/Item_Meteorite");
+                image_LevelUpReward.sprite = Resources.Load<Sprite>("UI/Item/Item_Slot");
             }
         }
     }

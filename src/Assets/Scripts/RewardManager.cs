@@ -83,6 +83,7 @@ public class RewardManager: MonoBehaviour
 			reader = new StreamReader(filename, Encoding.Default);
 		}
 		LoadFromStream(reader);
+		reader.Close();
 	}
 
     public static void StartLoadDataFiles(string pathname, Action<string> processLine, Action onCompleted)
@@ -107,17 +108,23 @@ public class RewardManager: MonoBehaviour
             reader = new StreamReader(filename, Encoding.Default);
         }
 
-        string line = reader.ReadLine();
-        while (line != null)
+        try
         {
-            processLine(line);
-            line = reader.ReadLine();
+            string line = reader.ReadLine();
+            while (line != null)
+            {
+                processLine(line);
+                line = reader.ReadLine();
+            }
+            if(onCompleted != null)
+            {
+                onCompleted();
+            }
         }
-        if(onCompleted != null)
+        finally
         {
-            onCompleted();
+            reader.Close();
         }
-        reader.Close();
     }
 
 	public static RewardInfo GetRewardInfoByName(string name)

@@ -53,14 +53,14 @@ public class SaveData : MonoBehaviour {
                     {
                         SavePos pos = new SavePos();
                         pos.objectName = go.name;
-                        pos.posX = (int)go.transform.position.x;
-                        pos.posY = (int)go.transform.position.y;
-                        pos.posZ = (int)go.transform.position.z;
+                        pos.posX = go.transform.position.x;
+                        pos.posY = go.transform.position.y;
+                        pos.posZ = go.transform.position.z;
 
                         //rotation
-                        pos.rotX = (int)go.transform.localEulerAngles.x;
-                        pos.rotY = (int)go.transform.localEulerAngles.y;
-                        pos.rotZ = (int)go.transform.localEulerAngles.z;
+                        pos.rotX = go.transform.localEulerAngles.x;
+                        pos.rotY = go.transform.localEulerAngles.y;
+                        pos.rotZ = go.transform.localEulerAngles.z;
                         list.Add(pos);
                         Debug.Log(pos.objectName + "  " + go.transform.localEulerAngles.x);
                     }

@@ -40,6 +40,7 @@ public class ViewMgr
             go.name = viewName;
             mViews[viewName] = go;
         }
+        if (hideViewList != null) foreach (string hide in hideViewList) HideView(hide);
         go.SetActive(true);
         BaseUI view = go.GetComponent<BaseUI>();
         if (view != null)

@@ -66,6 +66,13 @@ public class HelpManager : MonoBehaviour
         gameObjectArrays[1] = item_2;
         gameObjectArrays[2] = item_3;
 
+        _formerObject = gameObjectArrays[0];
+        _currentObject = gameObjectArrays[1];
+        _nextObject = gameObjectArrays[2];
+        _formerObject.transform.position = _formerPos;
+        _currentObject.transform.position = _currentPos;
+        _nextObject.transform.position = _nextPos;
+
         CurrentIndex = 0;
 
         gameObjectArrays[0].GetComponent<Image>().sprite = HelpSprites[0];

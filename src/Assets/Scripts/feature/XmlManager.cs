@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class myGameObject
 {
@@ -102,19 +103,19 @@ public class XmlManager : MonoBehaviour
 
                     XmlElement tranforms = doc.CreateElement("tranform");
                     XmlElement position = doc.CreateElement("position");
-                    position.SetAttribute("x", _cur.transform.localPosition.x.ToString());
-                    position.SetAttribute("y", _cur.transform.localPosition.y.ToString());
-                    position.SetAttribute("z", _cur.transform.localPosition.z.ToString());
+                    position.SetAttribute("x", _cur.transform.localPosition.x.ToString(CultureInfo.InvariantCulture));
+                    position.SetAttribute("y", _cur.transform.localPosition.y.ToString(CultureInfo.InvariantCulture));
+                    position.SetAttribute("z", _cur.transform.localPosition.z.ToString(CultureInfo.InvariantCulture));
 
                     XmlElement rotation = doc.CreateElement("rotation");
-                    rotation.SetAttribute("x", _cur.transform.localRotation.eulerAngles.x.ToString());
-                    rotation.SetAttribute("y", _cur.transform.localRotation.eulerAngles.y.ToString());
-                    rotation.SetAttribute("z", _cur.transform.localRotation.eulerAngles.z.ToString());
+                    rotation.SetAttribute("x", _cur.transform.localRotation.eulerAngles.x.ToString(CultureInfo.InvariantCulture));
+                    rotation.SetAttribute("y", _cur.transform.localRotation.eulerAngles.y.ToString(CultureInfo.InvariantCulture));
+                    rotation.SetAttribute("z", _cur.transform.localRotation.eulerAngles.z.ToString(CultureInfo.InvariantCulture));
 
                     XmlElement scale = doc.CreateElement("scale");
-                    scale.SetAttribute("x", _cur.transform.localScale.x.ToString());
-                    scale.SetAttribute("y", _cur.transform.localScale.y.ToString());
-                    scale.SetAttribute("z", _cur.transform.localScale.z.ToString());
+                    scale.SetAttribute("x", _cur.transform.localScale.x.ToString(CultureInfo.InvariantCulture));
+                    scale.SetAttribute("y", _cur.transform.localScale.y.ToString(CultureInfo.InvariantCulture));
+                    scale.SetAttribute("z", _cur.transform.localScale.z.ToString(CultureInfo.InvariantCulture));
 
                     tranforms.AppendChild(position);
                     tranforms.AppendChild(rotation);
@@ -191,7 +192,7 @@ public class XmlManager : MonoBehaviour
                 {
                     if (sceneNode.Attributes["sceneName"].Value == sceneName)
                     {
-                        XmlNodeList gameObjectList = sceneNode.SelectNodes("//gameObject");
+                        XmlNodeList gameObjectList = sceneNode.SelectNodes("descendant::gameObject");
                         foreach (XmlNode objectNode in gameObjectList)
                         {
                             string objectName = objectNode.Attributes["objectName"].Value;
@@ -204,17 +205,17 @@ public class XmlManager : MonoBehaviour
                             {
                                 myGameObject mygame = new myGameObject();
                                 mygame.name = objectName;
-                                mygame.pos.x = float.Parse(positionNode.Attributes["x"].Value);
-                                mygame.pos.y = float.Parse(positionNode.Attributes["y"].Value);
-                                mygame.pos.z = float.Parse(positionNode.Attributes["z"].Value);
+                                mygame.pos.x = float.Parse(positionNode.Attributes["x"].Value, CultureInfo.InvariantCulture);
+                                mygame.pos.y = float.Parse(positionNode.Attributes["y"].Value, CultureInfo.InvariantCulture);
+                                mygame.pos.z = float.Parse(positionNode.Attributes["z"].Value, CultureInfo.InvariantCulture);
 
-                                mygame.qua.x = float.Parse(rotationNode.Attributes["x"].Value);
-                                mygame.qua.y = float.Parse(rotationNode.Attributes["y"].Value);
-                                mygame.qua.z = float.Parse(rotationNode.Attributes["z"].Value);
+                                mygame.qua.x = float.Parse(rotationNode.Attributes["x"].Value, CultureInfo.InvariantCulture);
+                                mygame.qua.y = float.Parse(rotationNode.Attributes["y"].Value, CultureInfo.InvariantCulture);
+                                mygame.qua.z = float.Parse(rotationNode.Attributes["z"].Value, CultureInfo.InvariantCulture);
 
-                                mygame.scale.x = float.Parse(scaleNode.Attributes["x"].Value);
-                                mygame.scale.y = float.Parse(scaleNode.Attributes["y"].Value);
-                                mygame.scale.z = float.Parse(scaleNode.Attributes["z"].Value);
+                                mygame.scale.x = float.Parse(scaleNode.Attributes["x"].Value, CultureInfo.InvariantCulture);
+                                mygame.scale.y = float.Parse(scaleNode.Attributes["y"].Value, CultureInfo.InvariantCulture);
+                                mygame.scale.z = float.Parse(scaleNode.Attributes["z"].Value, CultureInfo.InvariantCulture);
                                 StaticData._gameObjiectList.Add(mygame);
 
                             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -107,7 +108,7 @@ public class SettingsManager
 
                 if (child.Name.CompareTo("Rate") == 0)
                 {
-                    info.rate = Convert.ToSingle(child.InnerText);
+                    info.rate = Convert.ToSingle(child.InnerText, CultureInfo.InvariantCulture);
                 }
                 child = child.NextSibling;
             }
@@ -733,8 +734,8 @@ public class SettingsManager
                 {
                     string[] temp = child.InnerText.Split(',');
 
-                    info.minPos = Convert.ToInt32(temp[0]);
-                    info.maxPos = Convert.ToInt32(temp[1]);
+                    info.minPos = Convert.ToSingle(temp[0], CultureInfo.InvariantCulture);
+                    info.maxPos = Convert.ToSingle(temp[1], CultureInfo.InvariantCulture);
                 }
 
                 if (child.Name.CompareTo("Rate") == 0)

@@ -199,7 +199,7 @@ public class CreateGold : MonoBehaviour
         {
             Invoke("waiteCreate", i * 0.09f);
         }
-        Invoke("stopMaxCreate", count * 0.07f);
+        Invoke("stopMaxCreate", count * 0.09f);
     }
 
     //创建奖励金币
@@ -255,7 +255,7 @@ public class CreateGold : MonoBehaviour
                 Invoke("WaiteCreateMagicCoin10", i * 0.09f);
             }
         }
-        Invoke("stopMaxCreate", count * 0.07f);
+        Invoke("stopMaxCreate", count * 0.09f);
     }
 
     void stopMaxCreate()

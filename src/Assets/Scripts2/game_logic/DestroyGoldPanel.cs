@@ -27,7 +27,7 @@ public class DestroyGoldPanel : MonoBehaviour
                 int backCoinRate = backCoinResult * CommonConfig.BackCoinRate;
 
                 //根据激活万分数进行机率处理
-                if (Random.Range(0, 1001) <= backCoinRate)
+                if (Random.Range(0, 1001) < backCoinRate)
                 {
                     int value = 0;
                     //此处根据币种创建不同数值额币

@@ -39,20 +39,20 @@ public class GameManager : MonoBehaviour
         Application.targetFrameRate = 60;
 
 
-        if (StaticData.mNeedleDic.Count < 0)
+        if (StaticData.mNeedleDic.Count <= 0)
         {
             LoadXmlMgr.GetInstance().XMLoadForReader("needle", 1);
         }
-        if (StaticData.mNeedleDic1.Count < 0)
+        if (StaticData.mNeedleDic1.Count <= 0)
         {
             LoadXmlMgr.GetInstance().XMLoadForReader("needle1", 2);
         }
-        if (StaticData.mNeedleDic2.Count < 0)
+        if (StaticData.mNeedleDic2.Count <= 0)
         {
             LoadXmlMgr.GetInstance().XMLoadForReader("needle2", 3);
         }
 
-        if (StaticData.mNeedleDic3.Count < 0)
+        if (StaticData.mNeedleDic3.Count <= 0)
         {
             LoadXmlMgr.GetInstance().XMLoadForReader("needle3", 4);
         }

@@ -21,7 +21,7 @@ public class AwardMsg : MonoBehaviour
 
 
     void OnEnable() {
-        bg.color = new Color(60,60,60, 1);
+        bg.color = new Color(60/255f,60/255f,60/255f, 1);
         msg.color = new Color(255,255,255, 1);
        
         temp = 1;
@@ -44,7 +44,7 @@ public class AwardMsg : MonoBehaviour
         if (isChangeColor) 
         {
             temp -= 0.015f;
-            bg.color = new Color(60,60,60, temp);
+            bg.color = new Color(60/255f,60/255f,60/255f, temp);
             msg.color = new Color(255,255,255,temp);
         }
 

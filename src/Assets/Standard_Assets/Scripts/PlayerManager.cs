@@ -83,11 +83,11 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
             else
             {
                 string[] times = (mLastGetRewardTime).Split(',');
-                if (DateTime.Now.Year == int.Parse(times[0]))
+                if (DateTime.Now.AddDays(-1).Year == int.Parse(times[0]))
                 {
-                    if (DateTime.Now.Month == int.Parse(times[1]))
+                    if (DateTime.Now.AddDays(-1).Month == int.Parse(times[1]))
                     {
-                        if ((DateTime.Now.Day - int.Parse(times[2])) == 1)
+                        if (DateTime.Now.AddDays(-1).Day == int.Parse(times[2]))
                         {
                             if (DateTime.Now.Hour < 5)
                             {
@@ -266,11 +266,11 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
                     mLastGetRewardType = (OnlineRewardType)PlayerPrefs.GetInt("LastGetRewardType");
                 }
                 string[] times = (mLastGetRewardTime).Split(',');
-                if (DateTime.Now.Year == int.Parse(times[0]))
+                if (DateTime.Now.AddDays(-1).Year == int.Parse(times[0]))
                 {
-                    if (DateTime.Now.Month == int.Parse(times[1]))
+                    if (DateTime.Now.AddDays(-1).Month == int.Parse(times[1]))
                     {
-                        if ((DateTime.Now.Day - int.Parse(times[2])) == 1)
+                        if (DateTime.Now.AddDays(-1).Day == int.Parse(times[2]))
                         {
                             if (DateTime.Now.Hour < 5)
                             {
@@ -408,8 +408,8 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
                     }
                 }
                 mLastGetRewardTime = string.Empty;
-                mLastGetRewardType = OnlineRewardType.None;
-                mShowTime = RewardTimeLevel1;
+                mLastGetRewardType = OnlineRewardType.Level1;
+                mShowTime = RewardTimeLevel2;
                 SaveOnlineRewardData();
                 mCanGetReward = false;
                 if (Canvas_GameUI.Instance != null
@@ -562,7 +562,11 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
         }
         else
         {
-            Canvas_GameUI.Instance.text_OnlienTime_RecoverCoin.text = string.Empty;
+            if (Canvas_GameUI.Instance != null &&
+                Canvas_GameUI.Instance.text_OnlienTime_RecoverCoin != null)
+            {
+                Canvas_GameUI.Instance.text_OnlienTime_RecoverCoin.text = string.Empty;
+            }
             mRecoverTime = 20f;
         }
         //刷新商店界面计时

@@ -28,7 +28,7 @@ public class ProbablityItem
     /// <returns></returns>
     public virtual int Sample()
     {
-        int randomValue = UnityEngine.Random.Range(0, (_probsPivot[_probsPivot.Length - 1] + 1));//probility max number
+        int randomValue = UnityEngine.Random.Range(0, _probsPivot[_probsPivot.Length - 1]);//probility max number
         int ret = -1;
         for (int i = 0; i < _probsPivot.Length; ++i)
         {

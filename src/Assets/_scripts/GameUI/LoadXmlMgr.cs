@@ -54,9 +54,9 @@ public class LoadXmlMgr : MonoBehaviour
                    
                     _data.top = int.Parse(node1.Attributes["Top"].Value);
                     _data.name = node1.Attributes["Name"].Value;
-                    _data.max = float.Parse(node1.Attributes["Max"].Value);
-                    _data.min = float.Parse(node1.Attributes["Min"].Value);
-                    _data.mask = float.Parse(node1.Attributes["Mask"].Value);
+                    _data.max = float.Parse(node1.Attributes["Max"].Value, System.Globalization.CultureInfo.InvariantCulture);
+                    _data.min = float.Parse(node1.Attributes["Min"].Value, System.Globalization.CultureInfo.InvariantCulture);
+                    _data.mask = float.Parse(node1.Attributes["Mask"].Value, System.Globalization.CultureInfo.InvariantCulture);
                  
                     switch (type)
                     {

@@ -104,7 +104,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 	{
 		int currentCoin = PlayerPrefs.GetInt("currentTotalCoins");
 
-		if(currentCoin >= CommonConfig.OfflineRewardCoinMax)
+		if(currentCoin >= CommonConfig.OfflineRewardCoinMax + GetCollectionBuffResult(CollectionBuffType.OffLineMaxCoin) * CommonConfig.OfflineCoinMax)
 		{
 			return;
 		}

@@ -1,12 +1,15 @@
 using UnityEngine;
 
-public class Basket_Stay : MonoBehaviour
+public class Board_Stay : MonoBehaviour
 {
-    private GameObject go;
+    private System.Collections.Generic.List<GameObject> go = new System.Collections.Generic.List<GameObject>();
 
     void IsStay()
     {
-        go.transform.position -= Vector3.forward * 0.02f;
+        foreach (GameObject g in go)
+        {
+            g.transform.position -= Vector3.forward * 0.02f;
+        }
     }
 
     void OnCollisionEnter(Collision col)//进入碰撞
@@ -19,14 +22,17 @@ public class Basket_Stay : MonoBehaviour
             col.gameObject.CompareTag("Cake") || col.gameObject.CompareTag("meteorolite") ||
             col.gameObject.CompareTag("Inhale") || col.gameObject.CompareTag("Pebble"))
         {
-            go = col.gameObject;
-            InvokeRepeating("IsStay", 0.05f, 0.05f);
+            go.Add(col.gameObject);
+            if (go.Count == 1)
+            {
+                InvokeRepeating("IsStay", 0.05f, 0.05f);
+            }
         }
     }
 
     void OnCollisionExit(Collision col)
     {
-        if (col.gameObject == go)
+        if (go.Remove(col.gameObject) && go.Count == 0)
         {
             CancelInvoke("IsStay");
         }

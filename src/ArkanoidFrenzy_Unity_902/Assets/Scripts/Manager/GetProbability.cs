@@ -143,7 +143,7 @@ public class GetProbability : MonoBehaviour
             }
         }else if(type == 4){
             int ran = Random.Range(0,101);
-            if(ran < 5){
+            if(ran <= 5){
                 return 17;
             }else if(ran > 5 && ran <= 10){
                 return 18;

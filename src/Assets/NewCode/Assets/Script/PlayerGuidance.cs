@@ -15,7 +15,7 @@ public class PlayerGuidance : MonoBehaviour
 		{
 				lock (_lock) {
 						if (instance == null)
-								instance = new PlayerGuidance ();
+								instance = new GameObject ("PlayerGuidance").AddComponent<PlayerGuidance> ();
 				}
 				return instance;
 		}

@@ -51,7 +51,7 @@ public class ColumnScript : MonoBehaviour {
 	void PopulateColumn(){
 		for(int i=0; i < noOfItemsInAColumn; i++){
 			Vector3 pos = slotItems[i].transform.localPosition;
-			pos.y = (i - 1) * SlotManager.instance.verticalGap;
+			pos.y = (1 - i) * SlotManager.instance.verticalGap;
 
 			slotItems[i].indexInColumn = i;
 			slotItems[i].transform.localPosition = pos;

@@ -38,7 +38,7 @@ public class SlotItemNew : MonoBehaviour  {
             iTween.Defaults.easeType = iTween.EaseType.elastic;
 
             Vector3 pos = new Vector3(transform.localPosition.x,
-                SlotManager.instance.verticalGap + indexInColumn * (-(SlotManager.instance.verticalGap)), transform.position.z);
+                SlotManager.instance.verticalGap + indexInColumn * (-(SlotManager.instance.verticalGap)), transform.localPosition.z);
             iTween.MoveTo(gameObject, iTween.Hash("position",pos,"islocal",true,"time",1.0f));
             spin = false;
             return;

@@ -176,13 +176,13 @@ public class SlotMove : MonoBehaviour
                 curent_slotType = StaticData.SlotType - 1;
             }
 
+            if (curent_slotType < 0)
+                curent_slotType = 0;
+
             if (StaticData.ChouJiangResults.Count < 3)
             {
                 StaticData.ChouJiangResults.Add(curent_slotType);
             }
-
-            if (curent_slotType < 0)
-                curent_slotType = 0;
 
             //把图片替换
             temps[4].GetComponent<Image>().sprite = slots_sprite[curent_slotType];
