@@ -101,14 +101,27 @@ public class BoardTests
     public void TheBoardSavedWhilePlayingIsLaidOutAtTheNextStart()
     {
         string save = Player.NewSave();
-        string first = Player.Run(save, Player.Start + "tap 540\ntap 300\ncollide Coin_1 Board_Stay\ncollide Cake_3 Board_Stay\n"
-            + "enter Cake_3 FormDownCollider\nwait 61\nshow\n");
-        string pos = Player.Pref(save, "pos");
+        string first = Player.Run(save, Player.Start + "tap 540\ntap 300\nenter Cake_3 FormDownCollider\nwait 61\nshow\n");
+        Assert.StartsWith("Coin_1,-2.7,-1.1,4.55,270,0,0;", Player.Pref(save, "pos"));
         string second = Player.Run(save, Player.Start + "show\n");
-        Assert.StartsWith("Coin_1,-2.7,-1.1,-17.8", pos); // the board pushed the first coin too, not only the cake that touched it last
-        Assert.Contains(";Coin_1,-2.7,-1.1,3.49", pos);
         Assert.Contains("\nCoin_1 x42\nItem_Slot\nCoin_1 x2\n", first);
         Assert.Contains("\nCoin_1 x42\nItem_Slot\nCoin_1 x2\n", second);
         Assert.DoesNotMatch(@"\nCake_\d\n", second);
+
+        string collection = Player.Saved("1001 Coin_1");
+        Player.Run(collection, Player.Start + "wait 61\n");
+        Assert.StartsWith("1001,0,5,0,270,0,0;Coin_1", Player.Pref(collection, "pos")); // a collection item stays on the saved board
+    }
+
+    [Fact]
+    public void TheBoardPushesEachObjectTouchingItOnceAndNoneThatWentBackToThePool()
+    {
+        string save = Player.NewSave();
+        Player.Run(save, Player.Start + "collide Coin_1 Board_Stay\nenter Coin_1 FormDownCollider\ncollide Coin_1 Board_Stay\ncollide Cake_3 Board_Stay\n"
+            + "tap 540\nwait 61\n");
+        string pos = Player.Pref(save, "pos");
+        Assert.StartsWith("Coin_1,0,6,3,270,0,0;", pos); // the dropped coin, the first one taken back from the pool
+        Assert.Contains(";Coin_1,-2.7,-1.1,-18.8", pos); // the second coin, though the cake touched the board after it
+        Assert.Matches(@";Cake_3,[^,]+,[^,]+,-22\.3", pos); // pushed once, at the board's pace
     }
 }

@@ -89,7 +89,7 @@ public class SaveData : MonoBehaviour {
     bool getCurrentObject(GameObject go)
     {
         if (go.CompareTag(ObjectName.CoinTag) || go.CompareTag(ObjectName.MagicCoinTag) || go.CompareTag("Cake") || go.CompareTag("meteorolite")
-            || go.CompareTag("Inhale") || go.CompareTag("Pebble") || go.CompareTag("Item"))
+            || go.CompareTag("Inhale") || go.CompareTag("Pebble") || go.CompareTag("Item") || go.CompareTag("Collection"))
         {
             return true;
         }

@@ -14,6 +14,7 @@ public class Cake : MonoBehaviour
             return;
         if (col.gameObject.CompareTag("basket"))
         {
+            CancelInvoke("IsStay");
             InvokeRepeating("IsStay", 0.05f, 0.05f);
         }
     }

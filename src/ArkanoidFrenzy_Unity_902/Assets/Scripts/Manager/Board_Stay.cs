@@ -6,6 +6,11 @@ public class Board_Stay : MonoBehaviour
 
     void IsStay()
     {
+        go.RemoveAll(g => !g.activeInHierarchy);
+        if (go.Count == 0)
+        {
+            CancelInvoke("IsStay");
+        }
         foreach (GameObject g in go)
         {
             g.transform.position -= Vector3.forward * 0.02f;
