@@ -1,8 +1,9 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class BasketColliderDestroy : MonoBehaviour
 {
-    private System.Collections.Generic.Queue<GameObject> _go = new System.Collections.Generic.Queue<GameObject>();
+    private Queue<GameObject> _go = new Queue<GameObject>();
 
     void OnTriggerEnter(Collider other)
     {

@@ -124,14 +124,19 @@ public class MyPool : MonoBehaviour
         }
     }
 
+	//蛋糕、吸铁石、石子、魔法币、陨石：在场景中时计入 currentMagicCoinCount
+	private static bool IsMagicCountObject(string name) {
+		string[] tempNameArray = name.Split('_');
+		return tempNameArray[0].CompareTo("Cake") == 0 || tempNameArray[0].CompareTo("Inhale") == 0 || tempNameArray[0].CompareTo("Pebble") == 0
+			|| tempNameArray[0].CompareTo("MagicCoin") == 0 || tempNameArray[0].CompareTo("meteorolite") == 0;
+	}
+
 	public static void GetObject(string name, IGetAssetListener callback,int type=0) //三个参数，名字，回调函数，类型
 	 {
         target = null;
         string preAssetName = name;
         List<GameObject> list = pool[name];
-		string[] tempNameArray = name.Split('_');
-        if (tempNameArray[0].CompareTo("Cake") == 0 || tempNameArray[0].CompareTo("Inhale") == 0 || tempNameArray[0].CompareTo("Pebble") == 0
-			|| tempNameArray[0].CompareTo("MagicCoin") == 0 || tempNameArray[0].CompareTo("meteorolite") == 0) {
+        if (IsMagicCountObject(name)) {
         	StaticData.currentMagicCoinCount++;
         	isMe = true;
         } else {
@@ -178,9 +183,7 @@ public class MyPool : MonoBehaviour
 			psCount--;
 		}
         
-        string[] tempNameArray = obj.name.Split('_');
-        if ((tempNameArray[0].CompareTo("Cake") == 0 || tempNameArray[0].CompareTo("Inhale") == 0 || tempNameArray[0].CompareTo("Pebble") == 0
-			|| tempNameArray[0].CompareTo("MagicCoin") == 0 || tempNameArray[0].CompareTo("meteorolite") == 0) && StaticData.currentMagicCoinCount > 0) {
+        if (IsMagicCountObject(obj.name) && StaticData.currentMagicCoinCount > 0) {
         	StaticData.currentMagicCoinCount--;
         }
 

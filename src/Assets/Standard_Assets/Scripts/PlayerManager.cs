@@ -83,11 +83,12 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
             else
             {
                 string[] times = (mLastGetRewardTime).Split(',');
-                if (DateTime.Now.AddDays(-1).Year == int.Parse(times[0]))
+                DateTime yesterday = DateTime.Now.AddDays(-1);
+                if (yesterday.Year == int.Parse(times[0]))
                 {
-                    if (DateTime.Now.AddDays(-1).Month == int.Parse(times[1]))
+                    if (yesterday.Month == int.Parse(times[1]))
                     {
-                        if (DateTime.Now.AddDays(-1).Day == int.Parse(times[2]))
+                        if (yesterday.Day == int.Parse(times[2]))
                         {
                             if (DateTime.Now.Hour < 5)
                             {
@@ -266,11 +267,12 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
                     mLastGetRewardType = (OnlineRewardType)PlayerPrefs.GetInt("LastGetRewardType");
                 }
                 string[] times = (mLastGetRewardTime).Split(',');
-                if (DateTime.Now.AddDays(-1).Year == int.Parse(times[0]))
+                DateTime yesterday = DateTime.Now.AddDays(-1);
+                if (yesterday.Year == int.Parse(times[0]))
                 {
-                    if (DateTime.Now.AddDays(-1).Month == int.Parse(times[1]))
+                    if (yesterday.Month == int.Parse(times[1]))
                     {
-                        if (DateTime.Now.AddDays(-1).Day == int.Parse(times[2]))
+                        if (yesterday.Day == int.Parse(times[2]))
                         {
                             if (DateTime.Now.Hour < 5)
                             {

@@ -1,8 +1,9 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class Board_Stay : MonoBehaviour
 {
-    private System.Collections.Generic.List<GameObject> go = new System.Collections.Generic.List<GameObject>();
+    private List<GameObject> go = new List<GameObject>();
 
     void IsStay()
     {
