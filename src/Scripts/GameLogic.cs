@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
-using MyData;
 
 public class GameLogic : MonoBehaviourSingleton<GameLogic>
 {

@@ -10,7 +10,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using apiclient.wwws;
 
 
 
