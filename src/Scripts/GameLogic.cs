@@ -922,9 +922,9 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 		
 	private void DelBackCoinEffect( TweenEvent tweenEvent)
 	{
-		if(((object[])tweenEvent.parms)[0] != null)
+		if(tweenEvent.parms[0] != null)
 		{
-			GameObject.Destroy(((GameObject)((object[])tweenEvent.parms)[0]));
+			GameObject.Destroy(((GameObject)tweenEvent.parms[0]));
 		}
 	}
 

@@ -10,7 +10,7 @@ public class CalculateTotalCoin : MonoBehaviour
 
         if (go.CompareTag(ObjectName.CoinTag))//金币的类型
         {
-            number = short.Parse((int)number + "");
+            number = short.Parse(number + "");
 
             //水效果
             if(StaticData.isWater)
@@ -28,7 +28,7 @@ public class CalculateTotalCoin : MonoBehaviour
                 }
             }
             
-            StaticData.currentTotalCoins += (int)number * (int)MonoBehaviourSingleton<GameLogic>.Instance.CurDoubleType;
+            StaticData.currentTotalCoins += number * (int)MonoBehaviourSingleton<GameLogic>.Instance.CurDoubleType;
             Canvas_GameUI.Instance.showCoinNumber(StaticData.currentTotalCoins);
         }
         else if (go.CompareTag(ObjectName.MagicCoinTag))//魔法币的类型

@@ -147,8 +147,7 @@ public class FormDownCollider : MonoBehaviour {
         if (other.gameObject.CompareTag ("Item")) {
             MyPool.ReturnObject (other.gameObject);
 
-            bool isPlayerManagerNotNull = (PlayerManager.Instance != null);
-            if (!isPlayerManagerNotNull) {
+            if (PlayerManager.Instance == null) {
                 return;
             }
 

@@ -31,10 +31,10 @@ public class GainThankYouReward : MonoBehaviour {
 		int coinCount = Random.Range (1, getCount);
 		if (type == 1) {
 			CalculateTotalCoin.addMagicOrCoin (0,(short)coinCount);
-            GoogleAnalyticsV4.instance.LogEvent("button", "mainmenu", "tap me", (long)0);
+            GoogleAnalyticsV4.instance.LogEvent("button", "mainmenu", "tap me", 0);
         } else if (type == 2) {
 			CalculateTotalCoin.addMagicOrCoin(1,(short)coinCount);
-            GoogleAnalyticsV4.instance.LogEvent("button", "mainmenu", "tapmemagic", (long)0);
+            GoogleAnalyticsV4.instance.LogEvent("button", "mainmenu", "tapmemagic", 0);
 
             AdManager.Instance.ShowInterstitialAd ();
 		}

@@ -132,11 +132,11 @@ public class Canvas_Achievement : BaseUI
         {
             if (MonoBehaviourSingleton<GameLogic>.Instance.GetItemImageNameByID(rewardId).CompareTo("Item_Coin_1") == 0)
             {
-                CalculateTotalCoin.addMagicOrCoin((short)0, (short)rewardNumber);
+                CalculateTotalCoin.addMagicOrCoin(0, (short)rewardNumber);
             }
             else if (MonoBehaviourSingleton<GameLogic>.Instance.GetItemImageNameByID(rewardId).CompareTo("Item_MagicCoin_1") == 0)
             {
-                CalculateTotalCoin.addMagicOrCoin((short)1, (short)rewardNumber);
+                CalculateTotalCoin.addMagicOrCoin(1, (short)rewardNumber);
             }
             else if (MonoBehaviourSingleton<GameLogic>.Instance.GetItemImageNameByID(rewardId).CompareTo("Item_Push") == 0)
             {
