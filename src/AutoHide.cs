@@ -6,7 +6,7 @@ public class AutoHide : MonoBehaviour
 
 	private bool isChangeColor;
 
-	private float temp=1f;
+	private float alpha=1f;
 	private bool _isMove=false;
 
 
@@ -26,7 +26,7 @@ public class AutoHide : MonoBehaviour
         text_gainNum.color = tempColor;
 		text_gainNum.text = "+"+num.ToString();
         text_gainNum.color = new Color(0f, 0f, 0f, 255f);
-		temp = 1f;
+		alpha = 1f;
 		isChangeColor = false;
 
 		Invoke ("waite",2);
@@ -42,8 +42,8 @@ public class AutoHide : MonoBehaviour
 			move();
 		}
 		if (isChangeColor) {
-			temp -= 0.005f;
-            text_gainNum.color = new Color(0f, 0f, 0f, temp);
+			alpha -= 0.005f;
+            text_gainNum.color = new Color(0f, 0f, 0f, alpha);
 		}
 	}
 

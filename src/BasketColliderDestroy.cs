@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class BasketColliderDestroy : MonoBehaviour
 {
-    private Queue<GameObject> _go = new Queue<GameObject>();
+    private Queue<GameObject> _waitingObjects = new Queue<GameObject>();
 
     void OnTriggerEnter(Collider other)
     {
@@ -13,7 +13,7 @@ public class BasketColliderDestroy : MonoBehaviour
         }  
         if (other.CompareTag("Cake") || other.CompareTag("meteorolite") || other.CompareTag("Inhale") || other.CompareTag("Pebble"))
         {
-            _go.Enqueue(other.gameObject);
+            _waitingObjects.Enqueue(other.gameObject);
             Invoke("_waiteDestroy", 3f);
         }
     }
@@ -26,6 +26,6 @@ public class BasketColliderDestroy : MonoBehaviour
     }
     void _waiteDestroy()
     {
-        _go.Dequeue().transform.position -= Vector3.forward * 2f;
+        _waitingObjects.Dequeue().transform.position -= Vector3.forward * 2f;
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class CoinStayCollider : MonoBehaviour {
 
 	private bool isStay;
-	private float temp = 1f;
+	private float speedFactor = 1f;
 	
 	void Awake(){
 	}
@@ -23,14 +23,14 @@ public class CoinStayCollider : MonoBehaviour {
 		}
 		if (other.name.CompareTo("Coin_1") == 0 && StaticData.isCanMoveCoin) {
 			if (other.transform.position.z > 2f) {
-				temp = 1f;
+				speedFactor = 1f;
 			}else{
-				temp = 0.7f;
+				speedFactor = 0.7f;
 			}
 			if (other.transform.position.x > 0f) {
-				other.transform.position-=new Vector3(-0.01f*temp,0f,0.015f *temp);
+				other.transform.position-=new Vector3(-0.01f*speedFactor,0f,0.015f *speedFactor);
 			}else{
-				other.transform.position-= new Vector3(0.01f *temp,0f,0.015f*temp);
+				other.transform.position-= new Vector3(0.01f *speedFactor,0f,0.015f*speedFactor);
 			}
 		}
 

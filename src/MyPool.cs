@@ -69,7 +69,7 @@ public class MyPool : MonoBehaviour
 
 	private static int maxCount=20;     //对象池某资源类型生成个数最高个数
 
-	private static bool isMe=false; 
+	private static bool isMagicCount=false; 
 
 	private static int psCount = 0;     //场景中播放的粒子个数
 
@@ -138,9 +138,9 @@ public class MyPool : MonoBehaviour
         List<GameObject> list = pool[name];
         if (IsMagicCountObject(name)) {
         	StaticData.currentMagicCoinCount++;
-        	isMe = true;
+        	isMagicCount = true;
         } else {
-        	isMe = false;
+        	isMagicCount = false;
         }
 		if (name.CompareTo(ObjectName._PS_pre)==0) {
 			if (psCount>=5) {
@@ -150,7 +150,7 @@ public class MyPool : MonoBehaviour
 		}
 
 		if (type==1) {
-			CreateAsset(name, preAssetName, callback,isMe);
+			CreateAsset(name, preAssetName, callback,isMagicCount);
 		}else{
 			if (list.Count > 0)
 			{
@@ -161,16 +161,16 @@ public class MyPool : MonoBehaviour
 			}
 			else
 			{
-				CreateAsset(name, preAssetName, callback,isMe);
+				CreateAsset(name, preAssetName, callback,isMagicCount);
 			}
 		}
 	}
 
     //创建资源函数
-    private static void CreateAsset(string name, string preAssetName, IGetAssetListener callback,bool isMe) {
+    private static void CreateAsset(string name, string preAssetName, IGetAssetListener callback,bool isMagicCount) {
         LoadObjectCallback call = new LoadObjectCallback(name);
         call.AddListener(callback);
-        ResMgr.Instance.LoadAssetAsync(name, preAssetName, call, null,isMe);
+        ResMgr.Instance.LoadAssetAsync(name, preAssetName, call, null,isMagicCount);
     }
 
 	//回收物体到对象池

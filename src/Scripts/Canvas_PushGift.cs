@@ -47,12 +47,12 @@ public class Canvas_PushGift : BaseUI {
     	if(StaticData.PushGiftState == 1)
 		{
 			//Give rewards during the offine days.
-	        int[] offDays1 = PlayerPrefsX.GetIntArray("rewarddays");
-	        int days1 = offDays1.Length-1;
-	        if(days1 < 0)
+	        int[] rewardDays = PlayerPrefsX.GetIntArray("rewarddays");
+	        int lastIndex = rewardDays.Length-1;
+	        if(lastIndex < 0)
 	            offDays = 0;
 	        else
-	            offDays =  (System.DateTime.Today - new System.DateTime(offDays1[days1] / 370, 1, 1).AddDays(offDays1[days1] % 370 - 1)).Days - 1;
+	            offDays =  (System.DateTime.Today - new System.DateTime(rewardDays[lastIndex] / 370, 1, 1).AddDays(rewardDays[lastIndex] % 370 - 1)).Days - 1;
 			
 			foreach (var item in SettingsManager.PushGiftInfoDic)
 	        {
@@ -114,7 +114,7 @@ public class Canvas_PushGift : BaseUI {
 			//Give the rewards
             foreach (var item in info.giftList)
             {
-                if (item.itemType == 1)
+                if (item.itemType == (int)PussItemType.addSelf)
                 {
                     if (item.itemId =="Item_Coin" )
                     {
@@ -136,7 +136,7 @@ public class Canvas_PushGift : BaseUI {
                     }
 
                 }
-                else if (item.itemType == 2)
+                else if (item.itemType == (int)PussItemType.terrace)
                 {
                 	ExchangeAward.Instance.showAward(ExchangeAward.Instance.ObjectNameGetItemId(item.itemId), item.itemNumber);
                 }

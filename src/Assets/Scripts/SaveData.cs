@@ -108,31 +108,31 @@ public class SaveData : MonoBehaviour {
             }
         }
 
-        short meteoriteConut = (short)Random.Range(1, 6);
-        float meteoriteZ = 0;
-        if (meteoriteConut == 1)
+        short cakeIndex = (short)Random.Range(1, 6);
+        float spawnZ = 0;
+        if (cakeIndex == 1)
         {
-            MyPool.GetObject(ObjectName._Cake1, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), meteoriteZ)), 0);
+            MyPool.GetObject(ObjectName._Cake1, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), spawnZ)), 0);
         }
-        if (meteoriteConut == 2)
+        if (cakeIndex == 2)
         {
-            MyPool.GetObject(ObjectName._Cake2, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), meteoriteZ)), 0);
+            MyPool.GetObject(ObjectName._Cake2, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), spawnZ)), 0);
         }
-        if (meteoriteConut == 3)
+        if (cakeIndex == 3)
         {
-            MyPool.GetObject(ObjectName._Cake3, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), meteoriteZ)), 0);
+            MyPool.GetObject(ObjectName._Cake3, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), spawnZ)), 0);
         }
-        if (meteoriteConut == 4)
+        if (cakeIndex == 4)
         {
-            MyPool.GetObject(ObjectName._Cake4, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), meteoriteZ)), 0);
+            MyPool.GetObject(ObjectName._Cake4, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), spawnZ)), 0);
         }
-        if (meteoriteConut == 5)
+        if (cakeIndex == 5)
         {
-            MyPool.GetObject(ObjectName._Cake5, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), meteoriteZ)), 0);
+            MyPool.GetObject(ObjectName._Cake5, new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), spawnZ)), 0);
         }
 
 
-        MyPool.GetObject("Item_Slot", new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), meteoriteZ)), 0);
+        MyPool.GetObject("Item_Slot", new LoadCallback(new Vector3(Random.Range(-1.5f, 1.5f), Random.Range(4f, 6), spawnZ)), 0);
     }
 
     public class LoadCallback : MyPool.IGetAssetListener

@@ -396,11 +396,11 @@ public class Canvas_tooltip_confirm : BaseUI
     {
     }
 
-    void HideDaoJu_Number(bool isHide)
+    void HideDaoJu_Number(bool isShow)
     {
         for (int i = 0; i < daoju_trans.Count; i++)
         {
-            daoju_trans[i].gameObject.SetActive(isHide);
+            daoju_trans[i].gameObject.SetActive(isShow);
         }
     }
 

@@ -55,7 +55,7 @@ public class Basket : MonoBehaviour
         InvokeRepeating("CreateOneMagicCoin", _createOneMagicCoin_cd, _createOneMagicCoin_cd);
     }
 
-    private int temp = 1;
+    private int direction = 1;
     private float offsetX = 2.3f;
    
     void FixedUpdate()
@@ -80,14 +80,14 @@ public class Basket : MonoBehaviour
     private void move()
     {
         if (StaticData.Guide_1 || StaticData.Guide_2) return;
-        m_transform.position = new Vector3(m_transform.position.x + temp * Time.deltaTime * 0.5f, m_transform.position.y, m_transform.position.z);
+        m_transform.position = new Vector3(m_transform.position.x + direction * Time.deltaTime * 0.5f, m_transform.position.y, m_transform.position.z);
         if (m_transform.position.x >= offsetX+0.4f)
         {
-            temp = -1;
+            direction = -1;
         }
         if (m_transform.position.x <= -offsetX)
         {
-            temp = 1;
+            direction = 1;
         }
     }
 
@@ -284,7 +284,7 @@ public class Basket : MonoBehaviour
 
     void CreateCoin(string name)
     {
-        int ran = int.Parse("" + Random.Range(1, 3));//0,1(1银币,2超大金币)
+        int ran = Random.Range(1, 3);//0,1(1银币,2超大金币)
         if (ran == 1)
         {
             MyPool.GetObject(name, new LoadCallback(new Vector3(Random.Range(-2, 2), Random.Range(4, 6), Random.Range(1f, 1.5f))), 0);

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 
 public class Board_Stay : MonoBehaviour
 {
-    private List<GameObject> go = new List<GameObject>();
+    private List<GameObject> objectsOnBoard = new List<GameObject>();
 
     void IsStay()
     {
-        go.RemoveAll(g => !g.activeInHierarchy);
-        if (go.Count == 0)
+        objectsOnBoard.RemoveAll(g => !g.activeInHierarchy);
+        if (objectsOnBoard.Count == 0)
         {
             CancelInvoke("IsStay");
         }
-        foreach (GameObject g in go)
+        foreach (GameObject g in objectsOnBoard)
         {
             g.transform.position -= Vector3.forward * 0.02f;
         }
@@ -28,8 +28,8 @@ public class Board_Stay : MonoBehaviour
             col.gameObject.CompareTag("Cake") || col.gameObject.CompareTag("meteorolite") ||
             col.gameObject.CompareTag("Inhale") || col.gameObject.CompareTag("Pebble"))
         {
-            go.Add(col.gameObject);
-            if (go.Count == 1)
+            objectsOnBoard.Add(col.gameObject);
+            if (objectsOnBoard.Count == 1)
             {
                 InvokeRepeating("IsStay", 0.05f, 0.05f);
             }
@@ -38,7 +38,7 @@ public class Board_Stay : MonoBehaviour
 
     void OnCollisionExit(Collision col)
     {
-        if (go.Remove(col.gameObject) && go.Count == 0)
+        if (objectsOnBoard.Remove(col.gameObject) && objectsOnBoard.Count == 0)
         {
             CancelInvoke("IsStay");
         }

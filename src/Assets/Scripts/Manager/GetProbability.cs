@@ -69,9 +69,9 @@ public class GetProbability : MonoBehaviour
 
     public int NewPan()
     {
-        int gapType = 0;
-        gapType = Random.Range(0, 101);
-        if (gapType <= 101)
+        int dropType = 0;
+        dropType = Random.Range(0, 101);
+        if (dropType <= 101)
         {
             int ran = Random.Range(0, 8);
             if(ran == 0){

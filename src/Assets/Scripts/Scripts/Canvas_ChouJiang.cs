@@ -74,9 +74,9 @@ public class Canvas_ChouJiang : BaseUI
         int daoju_type = GetProbability.Instance.NewSlot();
 
 		//Rewards.ini产出的events.ini中有定义，并且加倍活动，那么就产出events.ini中定义的道具
-  		bool flag = true;	
+  		bool useRewardTable = true;	
 		int cnt = -1;
-		if(flag)
+		if(useRewardTable)
 		{
 			string rewardName = "slot_reward" + (int)MonoBehaviourSingleton<GameLogic>.Instance.CurDoubleType;
 			RewardInfo ri = RewardManager.GetRewardInfoByName(rewardName);
@@ -97,7 +97,7 @@ public class Canvas_ChouJiang : BaseUI
 		if(daoju_type != 100)
 		{
 			//..设置道具数量
-			if( (short)GameLogic.GetItemType((ExchangeAward.AwardType)daoju_type) == (short)ItemType.Coin || GameLogic.GetItemType((ExchangeAward.AwardType)daoju_type) == ItemType.MagicCoin)
+			if( GameLogic.GetItemType((ExchangeAward.AwardType)daoju_type) == ItemType.Coin || GameLogic.GetItemType((ExchangeAward.AwardType)daoju_type) == ItemType.MagicCoin)
 			{
 				countDaoJu = UnityEngine.Random.Range(10, 30);
 			}

@@ -198,9 +198,9 @@ public class Canvas_Quest : BaseUI {
         GameLogic.Instance.NewQuestTips(true);
 
         //移除道具数量
-        foreach(var kl in StaticData.questItemCountDic)
+        foreach(var pair in StaticData.questItemCountDic)
         {
-            PlayerPrefs.DeleteKey(kl.Key.ToString());
+            PlayerPrefs.DeleteKey(pair.Key.ToString());
         }
 
         StaticData.questId = GetNextQuest();
@@ -238,11 +238,11 @@ public class Canvas_Quest : BaseUI {
     int GetNextQuest()
     {
         int newID = -1;
-        foreach (var kl in SettingsManager.QuestInfoDic)
+        foreach (var pair in SettingsManager.QuestInfoDic)
         {
-            if (kl.Value.prepositionQuest == StaticData.questId)
+            if (pair.Value.prepositionQuest == StaticData.questId)
             {
-                newID = kl.Key;
+                newID = pair.Key;
             }
         }
         return newID;

@@ -221,39 +221,39 @@ public class Canvas_Turntable : BaseUI
                     isClickBtn = false;
                     StaticData.isPointerRotatStart = false;
 
-                    int a1 = 0;
-                    int num = UnityEngine.Random.Range(1, 5);
+                    int top = 0;
+                    int count = UnityEngine.Random.Range(1, 5);
                     AwardPack pack = MyMessageType.getJiangLiType(3);
-                    a1 = GetProbability.Instance.pan_Probabiliyi(1);
-                    if (a1 >= 12)
+                    top = GetProbability.Instance.pan_Probabiliyi(1);
+                    if (top >= 12)
                     {
-                        num = 1;
+                        count = 1;
                     }
                     else
                     {
-                        num = Random.Range(10,30);
+                        count = Random.Range(10,30);
                     }
-                    if (a1 != 0)
+                    if (top != 0)
                     {
-                        if (a1 < 1 || a1 > 5)
+                        if (top < 1 || top > 5)
                         {
-                            a1 = 0;
+                            top = 0;
                         }
                     }
-                    if (a1 == 0)
+                    if (top == 0)
                     {
-                        a1 = UnityEngine.Random.Range(25, 28);
+                        top = UnityEngine.Random.Range(25, 28);
                       
                     }
                     
-                    AwardData data = StaticData.mNeedleDic[a1];
+                    AwardData data = StaticData.mNeedleDic[top];
                     anlge = UnityEngine.Random.Range(data.min, data.max);
                     _panMask.transform.localEulerAngles = new Vector3(0, 0, data.mask);
                     HOTween.To(_pointer, 5, new TweenParms()
                            .Prop("rotation", new Vector3(0, 0, -360 * 3 + anlge))
                            .Ease(EaseType.EaseOutQuint)
-                           .OnStepComplete(stopRotate, new object[] { 3, data.top, num }));
-                    if (a1 > 24)
+                           .OnStepComplete(stopRotate, new object[] { 3, data.top, count }));
+                    if (top > 24)
                     {
                         reslut_msg = data.name;
                     }
@@ -271,42 +271,42 @@ public class Canvas_Turntable : BaseUI
                     isClickBtn = false;
                     StaticData.isPointerRotatStart = false;
 
-                    int a2 = 0;
-                    int num2 = UnityEngine.Random.Range(1, 5);
+                    int top2 = 0;
+                    int count2 = UnityEngine.Random.Range(1, 5);
                     AwardPack pac2 = MyMessageType.getJiangLiType(4);
-                    a2 = GetProbability.Instance.pan_Probabiliyi(2);
+                    top2 = GetProbability.Instance.pan_Probabiliyi(2);
 
-                    if (a2 >= 12)
+                    if (top2 >= 12)
                     {
-                        num2 = 1;
+                        count2 = 1;
                     }
                     else
                     {
-                        num2 = Random.Range(3, 20);
+                        count2 = Random.Range(3, 20);
                     }
 
-                    if (a2 != 0)
+                    if (top2 != 0)
                     {
-                        if (a2 < 6 || a2 > 12)
+                        if (top2 < 6 || top2 > 12)
                         {
-                            a2 = 0;
+                            top2 = 0;
                         }
                     }
-                    if (a2 == 0)
+                    if (top2 == 0)
                     {
-                        a2 = UnityEngine.Random.Range(28, 30);
+                        top2 = UnityEngine.Random.Range(28, 30);
                        
                     }
                     
-                    AwardData data2 = StaticData.mNeedleDic1[a2];
+                    AwardData data2 = StaticData.mNeedleDic1[top2];
                     anlge = UnityEngine.Random.Range(data2.min, data2.max);
                     _panMask.transform.localEulerAngles = new Vector3(0, 0, data2.mask);
                     HOTween.To(_pointer, 5, new TweenParms()
                              .Prop("rotation", new Vector3(0, 0, -360 * 3 + anlge))
                              .Ease(EaseType.EaseOutQuint)
-                             .OnStepComplete(stopRotate, new object[] { 4, data2.top, num2 }));
+                             .OnStepComplete(stopRotate, new object[] { 4, data2.top, count2 }));
 
-                    if (a2 > 24)
+                    if (top2 > 24)
                     {
                         reslut_msg = data2.name;
                     }
@@ -323,41 +323,41 @@ public class Canvas_Turntable : BaseUI
                     isClickBtn = false;
                     StaticData.isPointerRotatStart = false;
 
-                    int a3 = 0;
-                    int num3 = 1;
+                    int top3 = 0;
+                    int count3 = 1;
                     AwardPack pack3 = MyMessageType.getJiangLiType(5);
-                    a3 = GetProbability.Instance.pan_Probabiliyi(3);
+                    top3 = GetProbability.Instance.pan_Probabiliyi(3);
 
-                    if (a3 >= 12)
+                    if (top3 >= 12)
                     {
-                        num3 = 1;
+                        count3 = 1;
                     }
                     else
                     {
-                        num3 = 1;
+                        count3 = 1;
                     }
-                    if (a3 != 0)
+                    if (top3 != 0)
                     {
-                        if (a3 < 12 || a3 > 16)
+                        if (top3 < 12 || top3 > 16)
                         {
-                            a3 = 0;
+                            top3 = 0;
                         }
                     }
-                    if (a3 == 0)
+                    if (top3 == 0)
                     {
-                        a3 = UnityEngine.Random.Range(30, 33);
+                        top3 = UnityEngine.Random.Range(30, 33);
                        
                     }
                     
-                    AwardData data3 = StaticData.mNeedleDic2[a3];
+                    AwardData data3 = StaticData.mNeedleDic2[top3];
                     anlge = UnityEngine.Random.Range(data3.min, data3.max);
                     _panMask.transform.localEulerAngles = new Vector3(0, 0, data3.mask);
 
                     HOTween.To(_pan, 5, new TweenParms()
                          .Prop("rotation", new Vector3(0, 0, -360 * 3 + anlge))
                          .Ease(EaseType.EaseOutQuint)
-                         .OnStepComplete(stopRotate, new object[] { 5, data3.top, num3 }));
-                    if (a3 > 24)
+                         .OnStepComplete(stopRotate, new object[] { 5, data3.top, count3 }));
+                    if (top3 > 24)
                     {
                         reslut_msg = data3.name;
                     }
@@ -375,17 +375,17 @@ public class Canvas_Turntable : BaseUI
                     StaticData.isPointerRotatStart = false;
                     float min = UnityEngine.Random.Range(0, 360);
 
-                    int a4 = 0;
-                    int num4 = 1;
+                    int top4 = 0;
+                    int count4 = 1;
                     AwardPack pack4 = MyMessageType.getJiangLiType(6);
-                    a4 = GetProbability.Instance.NewPan();
+                    top4 = GetProbability.Instance.NewPan();
                    
-                    if (a4 == 0)
+                    if (top4 == 0)
                     {
-                        a4 = UnityEngine.Random.Range(33, 41);
+                        top4 = UnityEngine.Random.Range(33, 41);
                       
                     }
-                    AwardData data4 = StaticData.mNeedleDic3[a4];
+                    AwardData data4 = StaticData.mNeedleDic3[top4];
                     anlge = UnityEngine.Random.Range(data4.min + min, data4.max + min);
                     if (data4.mask < 0)
                     {
@@ -400,9 +400,9 @@ public class Canvas_Turntable : BaseUI
                     HOTween.To(_pointer, 5, new TweenParms()
                             .Prop("rotation", new Vector3(0, 0, -360f * 3 + min))
                             .Ease(EaseType.EaseOutQuint)
-                            .OnStepComplete(stopRotate, new object[] { 6, data4.top, num4 }));
+                            .OnStepComplete(stopRotate, new object[] { 6, data4.top, count4 }));
 
-                    if (a4 > 24)
+                    if (top4 > 24)
                     {
                         reslut_msg = data4.name;
                     }
@@ -439,13 +439,13 @@ public class Canvas_Turntable : BaseUI
             mAudioSource.Stop();
         }
         
-        int j = (int)((object[])e.parms)[0];
-        int k = (int)((object[])e.parms)[1];
-        int l = (int)((object[])e.parms)[2];
+        int awardType = (int)e.parms[0];
+        int daoJuType = (int)e.parms[1];
+        int daoJuCount = (int)e.parms[2];
 
-        if (k < 25)
+        if (daoJuType < 25)
         {
-            takeAward(j, k, l);
+            takeAward(awardType, daoJuType, daoJuCount);
         }
         
         AudioManager.Instance.PlayAudio(17, this.transform.position, 30f);     

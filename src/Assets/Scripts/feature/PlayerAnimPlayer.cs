@@ -48,14 +48,14 @@ public class PlayerAnimator : MonoBehaviour
         if (mAnim.GetBool(_cry) || mAnim.GetBool(_attrck) || mAnim.GetBool(_laugh) || mAnim.GetBool(_anger)) { }
         else
         {
-            int num = Random.Range(0, 2);
-            if (num == 0)
+            int side = Random.Range(0, 2);
+            if (side == 0)
             {
                 mTrans.localPosition = pos_1;
                 mTrans.localEulerAngles = rot_1;
                 mTrans.localScale = scale_1;
             }
-            else if (num == 1)
+            else if (side == 1)
             {
                 mTrans.localPosition = pos_2;
                 mTrans.localEulerAngles = rot_2;

@@ -144,9 +144,9 @@ public class CreateGold : MonoBehaviour
             int tableNumber = 0;
             result.Sample(ref tableName, ref tableNumber);
 
-            int questAwardId = int.Parse(tableName);
+            int awardId = int.Parse(tableName);
 
-            ExchangeAward.Instance.showAward(questAwardId, tableNumber);
+            ExchangeAward.Instance.showAward(awardId, tableNumber);
         }
     }
 

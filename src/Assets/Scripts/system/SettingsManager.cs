@@ -81,8 +81,7 @@ public class SettingsManager
 
     public static void LoadItemSettings()
     {
-        var obj = Resources.Load(itemSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(itemSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));
@@ -119,8 +118,7 @@ public class SettingsManager
 
     public static void LoadLevelUpSettings()
     {
-        var obj = Resources.Load(levelUpSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(levelUpSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));
@@ -163,8 +161,7 @@ public class SettingsManager
 
     public static void LoadCollectionSettings()
     {
-        var obj = Resources.Load(collectionSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(collectionSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));
@@ -278,8 +275,7 @@ public class SettingsManager
 
     public static void LoadQuestSettings()
     {
-        var obj = Resources.Load(questSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(questSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));
@@ -350,8 +346,7 @@ public class SettingsManager
 
     public static void LoadAchievementSettings()
     {
-        var obj = Resources.Load(achievementSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(achievementSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));
@@ -435,8 +430,7 @@ public class SettingsManager
 
     public static void LoadPushGiftSettings()
     {
-        var obj = Resources.Load(pushGiftSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(pushGiftSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));
@@ -449,16 +443,16 @@ public class SettingsManager
             PushGiftInfo info = new PushGiftInfo();
 
             info.giftList = new List<pushGiftItemInfo>();
-            pushGiftItemInfo x1 = new pushGiftItemInfo();
-            pushGiftItemInfo x2 = new pushGiftItemInfo();
-            pushGiftItemInfo x3 = new pushGiftItemInfo();
-            pushGiftItemInfo x4 = new pushGiftItemInfo();
-            pushGiftItemInfo x5 = new pushGiftItemInfo();
-            pushGiftItemInfo x6 = new pushGiftItemInfo();
-            pushGiftItemInfo x7 = new pushGiftItemInfo();
-            pushGiftItemInfo x8 = new pushGiftItemInfo();
-            pushGiftItemInfo x9 = new pushGiftItemInfo();
-            pushGiftItemInfo x10 = new pushGiftItemInfo();
+            pushGiftItemInfo gift1 = new pushGiftItemInfo();
+            pushGiftItemInfo gift2 = new pushGiftItemInfo();
+            pushGiftItemInfo gift3 = new pushGiftItemInfo();
+            pushGiftItemInfo gift4 = new pushGiftItemInfo();
+            pushGiftItemInfo gift5 = new pushGiftItemInfo();
+            pushGiftItemInfo gift6 = new pushGiftItemInfo();
+            pushGiftItemInfo gift7 = new pushGiftItemInfo();
+            pushGiftItemInfo gift8 = new pushGiftItemInfo();
+            pushGiftItemInfo gift9 = new pushGiftItemInfo();
+            pushGiftItemInfo gift10 = new pushGiftItemInfo();
 
             while (child != null)
             {
@@ -479,185 +473,184 @@ public class SettingsManager
 
                 if (child.Name.CompareTo("GiftId_1") == 0)
                 {
-                    x1.itemId = child.InnerText;
+                    gift1.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_1") == 0)
                 {
-                    x1.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift1.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType1") == 0)
                 {
-                    x1.itemType = Convert.ToInt32(child.InnerText);
+                    gift1.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_2") == 0)
                 {
-                    x2.itemId = child.InnerText;
+                    gift2.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_2") == 0)
                 {
-                    x2.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift2.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType2") == 0)
                 {
-                    x2.itemType = Convert.ToInt32(child.InnerText);
+                    gift2.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_3") == 0)
                 {
-                    x3.itemId = child.InnerText;
+                    gift3.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_3") == 0)
                 {
-                    x3.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift3.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType3") == 0)
                 {
-                    x3.itemType = Convert.ToInt32(child.InnerText);
+                    gift3.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_4") == 0)
                 {
-                    x4.itemId = child.InnerText;
+                    gift4.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_4") == 0)
                 {
-                    x4.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift4.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType4") == 0)
                 {
-                    x4.itemType = Convert.ToInt32(child.InnerText);
+                    gift4.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_5") == 0)
                 {
-                    x5.itemId = child.InnerText;
+                    gift5.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_5") == 0)
                 {
-                    x5.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift5.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType5") == 0)
                 {
-                    x5.itemType = Convert.ToInt32(child.InnerText);
+                    gift5.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_6") == 0)
                 {
-                    x6.itemId = child.InnerText;
+                    gift6.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_6") == 0)
                 {
-                    x6.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift6.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType6") == 0)
                 {
-                    x6.itemType = Convert.ToInt32(child.InnerText);
+                    gift6.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_7") == 0)
                 {
-                    x7.itemId = child.InnerText;
+                    gift7.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_7") == 0)
                 {
-                    x7.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift7.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType7") == 0)
                 {
-                    x7.itemType = Convert.ToInt32(child.InnerText);
+                    gift7.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_8") == 0)
                 {
-                    x8.itemId = child.InnerText;
+                    gift8.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_8") == 0)
                 {
-                    x8.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift8.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType8") == 0)
                 {
-                    x8.itemType = Convert.ToInt32(child.InnerText);
+                    gift8.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_9") == 0)
                 {
-                    x9.itemId = child.InnerText;
+                    gift9.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_9") == 0)
                 {
-                    x9.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift9.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType9") == 0)
                 {
-                    x9.itemType = Convert.ToInt32(child.InnerText);
+                    gift9.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftId_10") == 0)
                 {
-                    x10.itemId = child.InnerText;
+                    gift10.itemId = child.InnerText;
                 }
 
                 if (child.Name.CompareTo("Number_10") == 0)
                 {
-                    x10.itemNumber = Convert.ToInt32(child.InnerText);
+                    gift10.itemNumber = Convert.ToInt32(child.InnerText);
                 }
 
                 if (child.Name.CompareTo("GiftType10") == 0)
                 {
-                    x10.itemType = Convert.ToInt32(child.InnerText);
+                    gift10.itemType = Convert.ToInt32(child.InnerText);
                 }
 
                 child = child.NextSibling;
             }
 
-            if(x1.itemNumber != 0)
-                info.giftList.Add(x1);
-            if (x2.itemNumber != 0)
-                info.giftList.Add(x2);
-            if (x3.itemNumber != 0)
-                info.giftList.Add(x3);
-            if (x4.itemNumber != 0)
-                info.giftList.Add(x4);
-            if (x5.itemNumber != 0)
-                info.giftList.Add(x5);
-            if (x6.itemNumber != 0)
-                info.giftList.Add(x6);
-            if (x7.itemNumber != 0)
-                info.giftList.Add(x7);
-            if (x8.itemNumber != 0)
-                info.giftList.Add(x8);
-            if (x9.itemNumber != 0)
-                info.giftList.Add(x9);
-            if (x10.itemNumber != 0)
-                info.giftList.Add(x10);
+            if(gift1.itemNumber != 0)
+                info.giftList.Add(gift1);
+            if (gift2.itemNumber != 0)
+                info.giftList.Add(gift2);
+            if (gift3.itemNumber != 0)
+                info.giftList.Add(gift3);
+            if (gift4.itemNumber != 0)
+                info.giftList.Add(gift4);
+            if (gift5.itemNumber != 0)
+                info.giftList.Add(gift5);
+            if (gift6.itemNumber != 0)
+                info.giftList.Add(gift6);
+            if (gift7.itemNumber != 0)
+                info.giftList.Add(gift7);
+            if (gift8.itemNumber != 0)
+                info.giftList.Add(gift8);
+            if (gift9.itemNumber != 0)
+                info.giftList.Add(gift9);
+            if (gift10.itemNumber != 0)
+                info.giftList.Add(gift10);
             AddItem(info);
         }
     }
 
     public static void LoadCollectionItemSettings()
     {
-        var obj = Resources.Load(collectionItemSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(collectionItemSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));
@@ -700,8 +693,7 @@ public class SettingsManager
 
     public static void LoadTurntableSettings()
     {
-        var obj = Resources.Load(turntableSettingsName, typeof(TextAsset));
-        TextAsset textAsset = (TextAsset)obj;
+        TextAsset textAsset = (TextAsset)Resources.Load(turntableSettingsName, typeof(TextAsset));
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.Load(new System.IO.StringReader(textAsset.text));

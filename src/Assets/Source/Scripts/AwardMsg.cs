@@ -24,7 +24,7 @@ public class AwardMsg : MonoBehaviour
         bg.color = new Color(60/255f,60/255f,60/255f, 1);
         msg.color = new Color(255,255,255, 1);
        
-        temp = 1;
+        alpha = 1;
         Invoke("DestroyThis", 2);
         iTween.ScaleTo(gameObject,new Vector3(2.5f,1,1),0.5f);
         mTransform.SetParent(_Canvas_getCount.transform, true);
@@ -37,15 +37,15 @@ public class AwardMsg : MonoBehaviour
         isChangeColor = true;
     }
 
-    float temp =1;
+    float alpha =1;
     void Update() 
     {
         move();
         if (isChangeColor) 
         {
-            temp -= 0.015f;
-            bg.color = new Color(60/255f,60/255f,60/255f, temp);
-            msg.color = new Color(255,255,255,temp);
+            alpha -= 0.015f;
+            bg.color = new Color(60/255f,60/255f,60/255f, alpha);
+            msg.color = new Color(255,255,255,alpha);
         }
 
     }

@@ -30,7 +30,7 @@ public class GetCount : MonoBehaviour
         num_1.color = new Color(255, 255, 255, 1);
         text.color = new Color(0, 0, 0, 1);
        
-        temp = 1;
+        alpha = 1;
         Invoke("DestroyThis", 2);
         iTween.ScaleTo(gameObject,new Vector3(1,1,1),0.5f);
         mTransform.SetParent(_Canvas_getCount.transform, true);
@@ -42,18 +42,18 @@ public class GetCount : MonoBehaviour
         isChangeColor = true;
     }
 
-    float temp =1;
+    float alpha =1;
     void Update() 
     {
         move();
         if (isChangeColor) 
         {
-            temp -= 0.015f;
-            daoju.color = new Color(255, 255, 255, temp);
+            alpha -= 0.015f;
+            daoju.color = new Color(255, 255, 255, alpha);
              
-            num_0.color = new Color(255, 255, 255, temp);
-            num_1.color = new Color(255, 255, 255, temp);
-            text.color = new Color(0, 0, 0, temp);
+            num_0.color = new Color(255, 255, 255, alpha);
+            num_1.color = new Color(255, 255, 255, alpha);
+            text.color = new Color(0, 0, 0, alpha);
         }
 
     }

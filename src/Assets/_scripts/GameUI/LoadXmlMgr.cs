@@ -21,15 +21,15 @@ public class LoadXmlMgr : MonoBehaviour
       StartCoroutine(_XMLoadForReader(_path,_type));
     }
 
-    private IEnumerator _XMLoadForReader(string path1,int type)
+    private IEnumerator _XMLoadForReader(string fileName,int type)
     {
         if (Application.platform == RuntimePlatform.Android)
         {
-            path = "jar:file://" + Application.dataPath + "!/assets/" + path1 + ".xml";
+            path = "jar:file://" + Application.dataPath + "!/assets/" + fileName + ".xml";
         }
         else 
         {
-            path = "file:///" + Application.streamingAssetsPath + "/" + path1 + ".xml";
+            path = "file:///" + Application.streamingAssetsPath + "/" + fileName + ".xml";
         }
         using (WWW w = new WWW(path))
         {
@@ -49,14 +49,14 @@ public class LoadXmlMgr : MonoBehaviour
          
                 foreach (XmlNode node in nodeList)
                 {
-                    XmlNode node1 = node.SelectSingleNode("descendant::msg");
+                    XmlNode msgNode = node.SelectSingleNode("descendant::msg");
                     AwardData _data = new AwardData();
                    
-                    _data.top = int.Parse(node1.Attributes["Top"].Value);
-                    _data.name = node1.Attributes["Name"].Value;
-                    _data.max = float.Parse(node1.Attributes["Max"].Value, System.Globalization.CultureInfo.InvariantCulture);
-                    _data.min = float.Parse(node1.Attributes["Min"].Value, System.Globalization.CultureInfo.InvariantCulture);
-                    _data.mask = float.Parse(node1.Attributes["Mask"].Value, System.Globalization.CultureInfo.InvariantCulture);
+                    _data.top = int.Parse(msgNode.Attributes["Top"].Value);
+                    _data.name = msgNode.Attributes["Name"].Value;
+                    _data.max = float.Parse(msgNode.Attributes["Max"].Value, System.Globalization.CultureInfo.InvariantCulture);
+                    _data.min = float.Parse(msgNode.Attributes["Min"].Value, System.Globalization.CultureInfo.InvariantCulture);
+                    _data.mask = float.Parse(msgNode.Attributes["Mask"].Value, System.Globalization.CultureInfo.InvariantCulture);
                  
                     switch (type)
                     {

@@ -157,14 +157,14 @@ public static class ObjectName{
 
 
 	private static int index;
-	private static int temp;
+	private static int coinValue;
 	public static int getCoinIndex(string name)
 	{
 
 		index = 0; 
-		temp = int.Parse(name.Split('_')[1]); 
+		coinValue = int.Parse(name.Split('_')[1]); 
 
-		switch(temp)
+		switch(coinValue)
 		{
 		case 1 : 
 			index = 1; 

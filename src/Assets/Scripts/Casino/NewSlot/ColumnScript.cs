@@ -30,8 +30,8 @@ public class ColumnScript : MonoBehaviour {
 
     public int GetCurrentSlotIconIndex()
     {
-        SlotItemNew first = (SlotItemNew)slotItemList[1];
-        return first.animationIndex;
+        SlotItemNew middleItem = (SlotItemNew)slotItemList[1];
+        return middleItem.animationIndex;
     }
 
 	// Use this for initialization
