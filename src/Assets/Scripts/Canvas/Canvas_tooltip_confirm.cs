@@ -148,7 +148,7 @@ public class Canvas_tooltip_confirm : BaseUI
 
         if (StaticData.tooltipType == 1)
         {
-            CalculateTotalCoin.addMagicOrCoin(1, -20);
+            CalculateTotalCoin.addMagicOrCoin(1, -StaticConstant.payMagicCoinCount);
             StaticData.boardCount++;
             SaveData.Instance._saveData_one("boardCount", StaticData.boardCount);
             Canvas_GameUI.Instance.showDaoJuCount(1);
@@ -160,7 +160,7 @@ public class Canvas_tooltip_confirm : BaseUI
         }
         else if (StaticData.tooltipType == 2)
         {
-            CalculateTotalCoin.addMagicOrCoin(1, -20);
+            CalculateTotalCoin.addMagicOrCoin(1, -StaticConstant.payMagicCoinCount);
             StaticData.movePanelCount++;
             SaveData.Instance._saveData_one("movePanelCount", StaticData.movePanelCount);
             Canvas_GameUI.Instance.showDaoJuCount(2);
@@ -175,7 +175,7 @@ public class Canvas_tooltip_confirm : BaseUI
         }
         else if (StaticData.tooltipType == 3)
         {
-            CalculateTotalCoin.addMagicOrCoin(1, -20);
+            CalculateTotalCoin.addMagicOrCoin(1, -StaticConstant.payMagicCoinCount);
             Canvas_GameUI.Instance.showMagicCoinNumber(StaticData.currentTotalMagicCoin);
             StaticData.basketTime += 15;
             StaticData.isBasketScale = true;
@@ -184,16 +184,16 @@ public class Canvas_tooltip_confirm : BaseUI
         }
         else if (StaticData.tooltipType == 4)
         {
-            CalculateTotalCoin.addMagicOrCoin(0, -200);
-            CalculateTotalCoin.addMagicOrCoin(1, 10);
+            CalculateTotalCoin.addMagicOrCoin(0, -StaticConstant.payCoinCount);
+            CalculateTotalCoin.addMagicOrCoin(1, StaticConstant.payMagicToCoin);
             GoogleAnalyticsV4.instance.LogEvent("Buy", "Buyclick", "buyMagicCoinEd", 0);
 
         }
-        else if (StaticData.tooltipType == 5)
+        else if (StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingCoin)
         {
             CalculateTotalCoin.addMagicOrCoin(0, (short)(-CommonConfig.ShopItemSellingprice[StaticData.ShopItemType]));
             CalculateTotalCoin.addMagicOrCoin(1, (short)CommonConfig.ShopItemSellNumber[StaticData.ShopItemType]);
-            Canvas_ShopNew.Instance.showCoinNumber(5, StaticData.currentTotalCoins);
+            Canvas_ShopNew.Instance.showCoinNumber((int)e_tooltipType.eTooltip_BuyingCoin, StaticData.currentTotalCoins);
 
             if(StaticData.ShopItemType==0)
             {
@@ -222,7 +222,7 @@ public class Canvas_tooltip_confirm : BaseUI
 
 
         }
-        else if (StaticData.tooltipType == 6)
+        else if (StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingMagicCoin)
         {
 
             if (StaticData.ShopItemType == 0)
@@ -301,9 +301,9 @@ public class Canvas_tooltip_confirm : BaseUI
 
             }
 
-            Canvas_ShopNew.Instance.showCoinNumber(6, StaticData.currentTotalMagicCoin);
+            Canvas_ShopNew.Instance.showCoinNumber((int)e_tooltipType.eTooltip_BuyingMagicCoin, StaticData.currentTotalMagicCoin);
         }
-     else if (StaticData.tooltipType == 7)
+     else if (StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingBlueDiamond)
       {
         int jewel = 0;
         jewel = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.BlueDiamondName, 0);
@@ -345,9 +345,9 @@ public class Canvas_tooltip_confirm : BaseUI
             GoogleAnalyticsV4.instance.LogEvent("Buy", "Buyclick", "buyPrizeDiamond", 0);
         }
 
-        Canvas_ShopNew.Instance.showCoinNumber(7, jewelChange);
+        Canvas_ShopNew.Instance.showCoinNumber((int)e_tooltipType.eTooltip_BuyingBlueDiamond, jewelChange);
       }
-            else if(StaticData.tooltipType == 8)
+            else if(StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingGreenDiamond)
             {
 
             }
@@ -409,7 +409,7 @@ public class Canvas_tooltip_confirm : BaseUI
         if (StaticData.daoJuType == 1)
         {
       
-            if (StaticData.currentTotalMagicCoin >= 20)
+            if (StaticData.currentTotalMagicCoin >= StaticConstant.payMagicCoinCount)
             {
                 if (StaticData.tooltipType == 1)
                 {
@@ -444,7 +444,7 @@ public class Canvas_tooltip_confirm : BaseUI
                     _btn_cancel.gameObject.SetActive(true);
                     _btn_confirm.gameObject.SetActive(true);
                     _daoju.sprite = InitResources.Instance.daojuSprites[2];
-                    CommonUtil.ChangeNumberToSprite(InitResources.Instance.numberSprites6, number_trans, 20);
+                    CommonUtil.ChangeNumberToSprite(InitResources.Instance.numberSprites6, number_trans, StaticConstant.payMagicCoinCount);
 
                 }
 
@@ -466,7 +466,7 @@ public class Canvas_tooltip_confirm : BaseUI
         }
         else if (StaticData.daoJuType == 2)
         {
-            if (StaticData.currentTotalCoins >= 200)
+            if (StaticData.currentTotalCoins >= StaticConstant.payCoinCount)
             {
                 if (StaticData.tooltipType == 4)
                 {
@@ -492,7 +492,7 @@ public class Canvas_tooltip_confirm : BaseUI
                 _text.text = CommonConfig.MagicNeed;
             }
         }
-        else if (StaticData.tooltipType == 5)
+        else if (StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingCoin)
         {
             if (StaticData.currentTotalCoins >= CommonConfig.ShopItemSellingprice[StaticData.ShopItemType])
             {
@@ -516,7 +516,7 @@ public class Canvas_tooltip_confirm : BaseUI
                 _text.text = "Out of Coins";
             }
         }
-   else if(StaticData.tooltipType == 6)
+   else if(StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingMagicCoin)
             {
       if (StaticData.currentTotalMagicCoin >= CommonConfig.ShopItemSellingprice_2[StaticData.ShopItemType])
       {
@@ -540,7 +540,7 @@ public class Canvas_tooltip_confirm : BaseUI
         _text.text = "Out of Special Coins";
       }
     }
-     else if (StaticData.tooltipType == 7)
+     else if (StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingBlueDiamond)
       {
         int jewel = 0;
         jewel = GoogleAnalyticsV4.instance.GetShareValue(CommonConfig.BlueDiamondName, 0);
@@ -566,7 +566,7 @@ public class Canvas_tooltip_confirm : BaseUI
           _text.text = "Out of Blue Diamonds";
         }
       }
-            else if (StaticData.tooltipType == 8)
+            else if (StaticData.tooltipType == (int)e_tooltipType.eTooltip_BuyingGreenDiamond)
             {
                 if (StaticData.currentTotalMagicCoin >= CommonConfig.ShopItemSellingprice_4[StaticData.ShopItemType])
                 {

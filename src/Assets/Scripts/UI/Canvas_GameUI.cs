@@ -149,7 +149,7 @@ public class Canvas_GameUI : BaseUI {
 	private List<Transform> _coinNumberTrans = new List<Transform>();
 	private List<Transform> _magicCoinNumberTrans = new List<Transform>();
 	
-	int nShopTabState = 1;
+	int nShopTabState = (int)TShopTabState.eShopTab_GameCoin;
 
 	public int ShopTabState
 	{
@@ -762,7 +762,7 @@ public class Canvas_GameUI : BaseUI {
 	{
 		StaticData.currentGameState = StaticData.GameState.Shop;
 		Canvas_Shop.gameObject.SetActive (true);
-		OnClickShopTab (1);
+		OnClickShopTab ((int)TShopTabState.eShopTab_GameCoin);
 	}
 
 	private void OnClickBasket() 
@@ -1258,27 +1258,27 @@ public class Canvas_GameUI : BaseUI {
 	
 	public void OnClickShopTab1()
 	{
-		OnClickShopTab (1);
+		OnClickShopTab ((int)TShopTabState.eShopTab_GameCoin);
 	}
 	
 	public void OnClickShopTab2()
 	{
-		OnClickShopTab (2);
+		OnClickShopTab ((int)TShopTabState.eShopTab_MagicCoin);
 	}
 	
 	public void OnClickShopTab3()
 	{
-		OnClickShopTab (3);
+		OnClickShopTab ((int)TShopTabState.eShopTab_Diamonds);
 	}
 	
 	public void OnClickShopTab4()
 	{
-		OnClickShopTab (4);
+		OnClickShopTab ((int)TShopTabState.eShopTab_More);
 	}
 	public void OnClickShopTab(int nType)
 	{
 		nShopTabState = nType;
-		if(nType == 1)
+		if(nType == (int)TShopTabState.eShopTab_GameCoin)
 		{
 			tBuyCount1.text = "20";
 			tBuyCount2.text = "200";
@@ -1326,7 +1326,7 @@ public class Canvas_GameUI : BaseUI {
 			button_gotoHttp2.gameObject.SetActive(false);
 			obj_ShopMoney.SetActive(false);
 			text_Shop4.gameObject.SetActive(false);
-		}else if(nType == 2)
+		}else if(nType == (int)TShopTabState.eShopTab_MagicCoin)
 		{
 			tBuyCount1.text = "20";
 			tBuyCount2.text = "20";
@@ -1374,7 +1374,7 @@ public class Canvas_GameUI : BaseUI {
 			button_gotoHttp2.gameObject.SetActive(false);
 			obj_ShopMoney.SetActive(false);
 			text_Shop4.gameObject.SetActive(false);
-		}else if(nType == 3)
+		}else if(nType == (int)TShopTabState.eShopTab_Diamonds)
 		{
 			tBuyCount1.text = "4";
 			tBuyCount2.text = "4";
@@ -1426,7 +1426,7 @@ public class Canvas_GameUI : BaseUI {
 			int shareCoin = 0;
 			shareCoin = GoogleAnalyticsV4.instance.GetShareValue (CommonConfig.BlueDiamondName, 0);
 			text_MoneyType.text = shareCoin.ToString();
-		}else if(nType == 4)
+		}else if(nType == (int)TShopTabState.eShopTab_More)
 		{
 			tBuyCount1.text = "300";
 			tBuyCount2.text = "300";
@@ -1481,7 +1481,7 @@ public class Canvas_GameUI : BaseUI {
 	
 	public void UpdateShopItemTime()
 	{
-		if(Instance.ShopTabState == 2)
+		if(Instance.ShopTabState == (int)TShopTabState.eShopTab_MagicCoin)
 		{
 			TimeSpan s1 = DateTime.Now - StaticData.MagicCoinShopItem1;
 			int second = 28800 - (int)Math.Floor(s1.TotalSeconds);
@@ -1605,18 +1605,18 @@ public class Canvas_GameUI : BaseUI {
 	
 	private void OnClickBuyItem(int type)
 	{
-		if(nShopTabState == 1)
+		if(nShopTabState == (int)TShopTabState.eShopTab_GameCoin)
 		{
-			StaticData.tooltipType = 5;
-		}else if(nShopTabState == 2)
+			StaticData.tooltipType = (int)e_tooltipType.eTooltip_BuyingCoin;
+		}else if(nShopTabState == (int)TShopTabState.eShopTab_MagicCoin)
 		{
-			StaticData.tooltipType = 6;
-		}else if(nShopTabState == 3)
+			StaticData.tooltipType = (int)e_tooltipType.eTooltip_BuyingMagicCoin;
+		}else if(nShopTabState == (int)TShopTabState.eShopTab_Diamonds)
 		{
-			StaticData.tooltipType = 7;
-		}else if(nShopTabState == 4)
+			StaticData.tooltipType = (int)e_tooltipType.eTooltip_BuyingBlueDiamond;
+		}else if(nShopTabState == (int)TShopTabState.eShopTab_More)
 		{
-			StaticData.tooltipType = 8;
+			StaticData.tooltipType = (int)e_tooltipType.eTooltip_BuyingGreenDiamond;
 		}
 		
 		StaticData.ShopItemType = type;
@@ -1626,11 +1626,11 @@ public class Canvas_GameUI : BaseUI {
 
 	public void ChangeFunctionButtonState(int type)
 	{
-		if (type == 0) {
+		if (type == ExchangeType.Wall) {
 			if (image_WallState != null) {
 				image_WallState.sprite = ResourceManager.Load<Sprite>(ResourceType.UI, "Spr_New") ;
 			}
-		} else if(type == 1) {
+		} else if(type == ExchangeType.Push) {
 			if (image_PushState != null) {
 				image_PushState.sprite = ResourceManager.Load<Sprite>(ResourceType.UI, "Spr_New") ;
 			}
