@@ -230,54 +230,54 @@ public class Canvas_GM : BaseUI
 		//Meteorolite Push	 
 		else if(itemName.CompareTo("Add Meteorolite") == 0)
 		{
-			ExchangeAward.Instance.showAward(21,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Meteorite,1);
 		}
 		else if(itemName.CompareTo("Add Push") == 0)
 		{
-			ExchangeAward.Instance.showAward(18,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Push,1);
 		}
 		else if(itemName.CompareTo("Add Wall") == 0)
 		{
-			ExchangeAward.Instance.showAward(19,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Wall,1);
 		}
 		else if(itemName.CompareTo("Add Box") == 0)
 		{
-			ExchangeAward.Instance.showAward(27,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Box,1);
 		}
 		else if(itemName.CompareTo("Add Inhale") == 0)
 		{
-			ExchangeAward.Instance.showAward(20,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Magnet,1);
 		}
 		else if(itemName.CompareTo("Add Pebble") == 0)
 		{
-			ExchangeAward.Instance.showAward(24,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.魔法红水晶,1);
 		}
 		else if(itemName.CompareTo("Add Slot") == 0)
 		{
-			ExchangeAward.Instance.showAward(22,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Slot,1);
 		}
 
 
 		//Food
 		else if(itemName.CompareTo("Add Waffle") == 0)
 		{
-			ExchangeAward.Instance.showAward(3,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Waffle,1);
 		}
 		else if(itemName.CompareTo("Add FiletOFish") == 0)
 		{
-			ExchangeAward.Instance.showAward(4,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.FiletOFish,1);
 		}
 		else if(itemName.CompareTo("Add Doughnut") == 0)
 		{
-			ExchangeAward.Instance.showAward(2,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Doughnut,1);
 		}
 		else if(itemName.CompareTo("Add BigMac") == 0)
 		{
-			ExchangeAward.Instance.showAward(1,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.BigMac,1);
 		}
 		else if(itemName.CompareTo("Add Sandwich") == 0)
 		{
-			ExchangeAward.Instance.showAward(5,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Sandwich,1);
 		}
 
 		//Collection
@@ -352,27 +352,27 @@ public class Canvas_GM : BaseUI
 		//Exp, Energy
 		else if(itemName.CompareTo("Add Exp1") == 0)
 		{
-			ExchangeAward.Instance.showAward(31,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.EXP1,1);
 		}
 		else if(itemName.CompareTo("Add Exp2") == 0)
 		{
-			ExchangeAward.Instance.showAward(32,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.EXP2,1);
 		}
 		else if(itemName.CompareTo("Add Exp3") == 0)
 		{
-			ExchangeAward.Instance.showAward(33,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.EXP3,1);
 		}
 		else if(itemName.CompareTo("Add Energy1") == 0)
 		{
-			ExchangeAward.Instance.showAward(28,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Energy1,1);
 		}
 		else if(itemName.CompareTo("Add Energy2") == 0)
 		{
-			ExchangeAward.Instance.showAward(29,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Energy2,1);
 		}
 		else if(itemName.CompareTo("Add Energy3") == 0)
 		{
-			ExchangeAward.Instance.showAward(30,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Energy3,1);
 		}
 		else if(itemName.CompareTo("Open PushGift") == 0)
 		{
@@ -380,13 +380,13 @@ public class Canvas_GM : BaseUI
 		}
 		else if(itemName.CompareTo("Add DiamondBlue") == 0)
 		{
-			ExchangeAward.Instance.showAward(34,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.GemstoneBlue,1);
 		}else if(itemName.CompareTo("Add DiamondGreen") == 0)
 		{
-			ExchangeAward.Instance.showAward(35,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.GemstoneGreen,1);
 		}else if(itemName.CompareTo("Add DiamondRed") == 0)
 		{
-			ExchangeAward.Instance.showAward(36,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.GemstoneRed,1);
 		}
 	}
 }

@@ -81,13 +81,13 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 			}
 			else
 			{
-				ExchangeAward.Instance.showAward(6,1);
+				ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Coin1,1);
 				Debug.Log("Not find level");
 			}
 		}
 		else
 		{
-			ExchangeAward.Instance.showAward(6,1);
+			ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Coin1,1);
 			Debug.Log("Not find level");
 		}
 	}
@@ -826,10 +826,10 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 		switch(type)
 		{
 			case ExchangeAward.AwardType.Slot:
-				ExchangeAward.Instance.showAward(22,1);
+				ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Slot,1);
 				break;
 			case ExchangeAward.AwardType.Box:
-				ExchangeAward.Instance.showAward(27,1);
+				ExchangeAward.Instance.showAward((int)ExchangeAward.AwardType.Box,1);
 				break;
 		}
 	}

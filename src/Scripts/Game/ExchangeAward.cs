@@ -837,21 +837,21 @@ public class ExchangeAward : MonoBehaviour {
             if (go.CompareTag("Cake") ||
                 go.CompareTag("meteorolite") || go.CompareTag("Inhale"))
             {
-                AudioManager.Instance.PlayAudio(8, go.transform.position, 1.0f);
+                AudioManager.Instance.PlayAudio(Audio_Type.Biscuit, go.transform.position, 1.0f);
             }
             if (go.CompareTag("Pebble"))
             {
-                AudioManager.Instance.PlayAudio(10, go.transform.position, 5.0f);
+                AudioManager.Instance.PlayAudio(Audio_Type.stoneFall, go.transform.position, 5.0f);
             }
             if (go.CompareTag(ObjectName.MagicCoinTag) || go.CompareTag(ObjectName.CoinTag))
             {
                 if (int.Parse(go.gameObject.name.Split('_')[1]) >= 2)
                 {
-                    AudioManager.Instance.PlayAudio(5, go.transform.position, 0.6f);
+                    AudioManager.Instance.PlayAudio(Audio_Type.coin_drop_big, go.transform.position, 0.6f);
                 }
                 else
                 {
-                    AudioManager.Instance.PlayAudio(2, go.transform.position, 0.5f);
+                    AudioManager.Instance.PlayAudio(Audio_Type.coin_drop_small, go.transform.position, 0.5f);
                 }
                 
                 
@@ -909,95 +909,95 @@ public class ExchangeAward : MonoBehaviour {
     {
         if (objectName.CompareTo(ObjectName._Cake4) == 0)
         {
-            return 1;
+            return (int)AwardType.BigMac;
         }
         else if (objectName.CompareTo(ObjectName._Cake3) == 0)
         {
-            return 2;
+            return (int)AwardType.Doughnut;
         }
         else if (objectName.CompareTo(ObjectName._Cake1) == 0)
         {
-            return 3;
+            return (int)AwardType.Waffle;
         }
         else if (objectName.CompareTo(ObjectName._Cake2) == 0)
         {
-            return 4;
+            return (int)AwardType.FiletOFish;
         }
         else if (objectName.CompareTo(ObjectName._Cake5) == 0)
         {
-            return 5;
+            return (int)AwardType.Sandwich;
         }
         else if (objectName.CompareTo("Coin_1") == 0)
         {
-            return 6;
+            return (int)AwardType.Coin1;
         }
         else if (objectName.CompareTo("Coin_2") == 0)
         {
-            return 7;
+            return (int)AwardType.Coin2;
         }
         else if (objectName.CompareTo("Coin_3") == 0)
         {
-            return 8;
+            return (int)AwardType.Coin3;
         }
         else if (objectName.CompareTo("Coin_5") == 0)
         {
-            return 9;
+            return (int)AwardType.Coin5;
         }
         else if (objectName.CompareTo("Coin_10") == 0)
         {
-            return 10;
+            return (int)AwardType.Coin10;
         }
         else if (objectName.CompareTo("MagicCoin_1") == 0)
         {
-            return 11;
+            return (int)AwardType.MagicCoin1;
         }
         else if (objectName.CompareTo("MagicCoin_2") == 0)
         {
-            return 12;
+            return (int)AwardType.MagicCoin2;
         }
         else if (objectName.CompareTo("MagicCoin_3") == 0)
         {
-            return 13;
+            return (int)AwardType.MagicCoin3;
         }
         else if (objectName.CompareTo("MagicCoin_5") == 0)
         {
-            return 14;
+            return (int)AwardType.MagicCoin5;
         }
         else if (objectName.CompareTo("MagicCoin_10") == 0)
         {
-            return 15;
+            return (int)AwardType.MagicCoin10;
         }
         else if (objectName.CompareTo("MagicCoin_15") == 0)
         {
-            return 16;
+            return (int)AwardType.MagicCoin15;
         }
         else if (objectName.CompareTo("Pebble_1") == 0)
         {
-            return 17;
+            return (int)AwardType.Turntable;
         }
         else if (objectName.CompareTo("Item_Push") == 0)
         {
-            return 18;
+            return (int)AwardType.Push;
         }
         else if (objectName.CompareTo("Item_Wall") == 0)
         {
-            return 19;
+            return (int)AwardType.Wall;
         }
         else if (objectName.CompareTo("Item_Magnet") == 0)
         {
-            return 20;
+            return (int)AwardType.Magnet;
         }
         else if (objectName.CompareTo(ObjectName.meteoroliteName) == 0)
         {
-            return 21;
+            return (int)AwardType.Meteorite;
         }
         else if (objectName.CompareTo("Item_Slot") == 0)
         {
-            return 22;
+            return (int)AwardType.Slot;
         }
         else if (objectName.CompareTo("Item_PrizeBox") == 0)
         {
-            return 27;  // 幸运大宝箱
+            return (int)AwardType.Box;  // 幸运大宝箱
         }
 
         return 0;

@@ -33,23 +33,23 @@ public class LoadCallback : MyPool.IGetAssetListener
         }
         if (go.CompareTag("Cake") || go.CompareTag("meteorolite") || go.CompareTag("Inhale"))
         {
-            AudioManager.Instance.PlayAudio(8, go.transform.position, 1);
+            AudioManager.Instance.PlayAudio(Audio_Type.Biscuit, go.transform.position, 1);
         }
         //鹅卵石
         if (go.CompareTag("Pebble"))
         {
-            AudioManager.Instance.PlayAudio(10, go.transform.position, 5);
+            AudioManager.Instance.PlayAudio(Audio_Type.stoneFall, go.transform.position, 5);
         }
         //魔法币和金币
         if (go.CompareTag(ObjectName.MagicCoinTag) || go.CompareTag(ObjectName.CoinTag))
         {
             if (int.Parse(go.gameObject.name.Split('_')[1]) >= 2)
             {
-                AudioManager.Instance.PlayAudio(5, go.transform.position, 0.6f);
+                AudioManager.Instance.PlayAudio(Audio_Type.coin_drop_big, go.transform.position, 0.6f);
             }
             else
             {
-                AudioManager.Instance.PlayAudio(2, go.transform.position, 0.5f);
+                AudioManager.Instance.PlayAudio(Audio_Type.coin_drop_small, go.transform.position, 0.5f);
             }
         }
 

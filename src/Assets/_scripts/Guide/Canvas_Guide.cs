@@ -224,7 +224,7 @@ public class Canvas_Guide : BaseUI {
 			}
 			go.GetComponent<Rigidbody>().isKinematic = false;
 
-			AudioManager.Instance.PlayAudio(2,go.transform.position,0.5f);
+			AudioManager.Instance.PlayAudio(Audio_Type.coin_drop_small,go.transform.position,0.5f);
 		}
 
 			public void Failure()
