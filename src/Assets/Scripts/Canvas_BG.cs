@@ -309,7 +309,7 @@ public class Canvas_BG : BaseUI
                     return;
                 }
             }
-            CreateGold.Instance.CreateCoin_ShouJi(500);
+            CreateGold.Instance.CreateCoin_ShouJi(StaticConstant.cakeAwardCount);
             StaticData.myCakes.cakes1 = 0;
             StaticData.myCakes.cakes2 = 0;
             StaticData.myCakes.cakes3 = 0;
@@ -333,7 +333,7 @@ public class Canvas_BG : BaseUI
         if (StaticData.isCollectionCake)
         {
             StaticData.isCollectionCake = false;
-            CreateGold.Instance.CreateCoin_ShouJi(500);
+            CreateGold.Instance.CreateCoin_ShouJi(StaticConstant.cakeAwardCount);
             StaticData.myCakes.cakes1 = 0;
             StaticData.myCakes.cakes2 = 0;
             StaticData.myCakes.cakes3 = 0;

@@ -23,7 +23,7 @@ public class CreateGold : MonoBehaviour
     void Start()
     {
         mInstance = this;
-        StaticData.currentGoldCount = 8;
+        StaticData.currentGoldCount = StaticConstant.maxGoldCount;
         InvokeRepeating("AddGoldCount", 0, 2f);
 
     }
@@ -316,7 +316,7 @@ public class CreateGold : MonoBehaviour
         {
             isCDType = false;
         }
-        if (StaticData.currentGoldCount == 8)
+        if (StaticData.currentGoldCount == StaticConstant.maxGoldCount)
         {
             isCDType = true;
         }
@@ -327,14 +327,14 @@ public class CreateGold : MonoBehaviour
             Canvas_BG.Instance.showCreateCD();
         }
         //1倍率
-        if (StaticData.currentGoldCount < 8 && isCDType)
+        if (StaticData.currentGoldCount < StaticConstant.maxGoldCount && isCDType)
         {
             StaticData.currentGoldCount++;
             Canvas_BG.Instance.showCreateCD();
         }
-        if (StaticData.currentGoldCount >= 8)
+        if (StaticData.currentGoldCount >= StaticConstant.maxGoldCount)
         {
-            StaticData.currentGoldCount = 8;
+            StaticData.currentGoldCount = StaticConstant.maxGoldCount;
             if (Canvas_BG.Instance)
             {
                 Canvas_BG.Instance.showCreateCD();
@@ -363,7 +363,7 @@ public class CreateGold : MonoBehaviour
                 StaticData.currentToltalCoinList.Add(go);
             }
             go.GetComponent<Rigidbody>().isKinematic = false;
-            AudioManager.Instance.PlayAudio(2, go.transform.position, 0.5f);
+            AudioManager.Instance.PlayAudio(Audio_Type.coin_drop_small, go.transform.position, 0.5f);
         }
 
         public void Failure()

@@ -65,7 +65,7 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
     public void GetOnlineRewardData()
     {
         //每20秒恢复一个金币
-        mRecoverTime = 20f;
+        mRecoverTime = StaticConstant.recoverTime;
         if (PlayerPrefs.HasKey("LastGetRewardTime"))
         {
             mLastGetRewardTime = PlayerPrefs.GetString("LastGetRewardTime");
@@ -558,7 +558,7 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
                 if (mRecoverTime <= 0)
                 {
                     CalculateTotalCoin.addMagicOrCoin(0, 1);
-                    mRecoverTime = 20f;
+                    mRecoverTime = StaticConstant.recoverTime;
                 }
             }
         }
@@ -569,7 +569,7 @@ public class PlayerManager : MonoBehaviourSingleton<PlayerManager>
             {
                 Canvas_GameUI.Instance.text_OnlienTime_RecoverCoin.text = string.Empty;
             }
-            mRecoverTime = 20f;
+            mRecoverTime = StaticConstant.recoverTime;
         }
         //刷新商店界面计时
         if (Canvas_ShopNew.Instance != null)
