@@ -69,12 +69,12 @@ public class PowerUpTests
     public void MeteoriteAndMagnetItemsDropTheirObjectsAtTheFront()
     {
         // seed 5: the basket lottery gives a meteorite item
-        string m = Player.Run(Player.NewSave(), Player.Start + "enter Coin_1 BasketCollider\nwait 12\nenter meteorolite_daoJu FormDownCollider\nshow meteorolite\nshow meteorolite_daoJu\n", "--seed", "5");
-        Assert.Contains("\nmeteorolite\nshow: meteorolite_daoJu inactive\n", m);
+        string meteorite = Player.Run(Player.NewSave(), Player.Start + "enter Coin_1 BasketCollider\nwait 12\nenter meteorolite_daoJu FormDownCollider\nshow meteorolite\nshow meteorolite_daoJu\n", "--seed", "5");
+        Assert.Contains("\nmeteorolite\nshow: meteorolite_daoJu inactive\n", meteorite);
 
         // seed 25: the 20th drop gives a Pebble_3, whose wheel gives a magnet item
-        string i = Player.Run(Player.NewSave(), Player.Start + Drop20 + "enter Pebble_3 FormDownCollider\nwait 2\nclick Canvas_Turntable/btn_start\nwait 15\nenter Inhale_daoJu FormDownCollider\nshow Inhale\nwait 3\nshow Inhale\n", "--seed", "25");
-        Assert.Contains("\nInhale\nshow: Inhale inactive\n", i);
+        string magnet = Player.Run(Player.NewSave(), Player.Start + Drop20 + "enter Pebble_3 FormDownCollider\nwait 2\nclick Canvas_Turntable/btn_start\nwait 15\nenter Inhale_daoJu FormDownCollider\nshow Inhale\nwait 3\nshow Inhale\n", "--seed", "25");
+        Assert.Contains("\nInhale\nshow: Inhale inactive\n", magnet);
     }
 
     [Fact]

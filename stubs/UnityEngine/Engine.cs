@@ -149,13 +149,13 @@ namespace UnityEngine.StandIn
 
         // ---- messages ----
 
-        internal static MethodInfo Find(Type t, string name, int args)
+        internal static MethodInfo Find(Type t, string name, int argCount)
         {
-            if (!methods.TryGetValue((t, name, args), out MethodInfo m))
+            if (!methods.TryGetValue((t, name, argCount), out MethodInfo m))
             {
                 for (Type x = t; m == null && x != null && x != typeof(MonoBehaviour); x = x.BaseType)
-                    m = x.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length == args);
-                methods[(t, name, args)] = m;
+                    m = x.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault(mi => mi.Name == name && mi.GetParameters().Length == argCount);
+                methods[(t, name, argCount)] = m;
             }
             return m;
         }

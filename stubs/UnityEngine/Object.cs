@@ -36,7 +36,7 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type) => Engine.Found(type).ToArray();
         public static T[] FindObjectsOfType<T>() where T : Object => Engine.Found(typeof(T)).Cast<T>().ToArray();
 
-        // Deep copy into the scene (see the contract's clone rules); Awake/OnEnable run before it returns.
+        // Deep copy into the scene; Awake/OnEnable run before it returns.
         static Object Clone(Object original, Action<Transform> place)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
